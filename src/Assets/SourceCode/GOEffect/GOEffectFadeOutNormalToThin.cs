@@ -1,0 +1,28 @@
+using UnityEngine;
+//アタッチの祖父に土台キャラを置く
+public class GOEffectFadeOutNormalToThin : MonoBehaviour {
+    private Vector3 baseScale;
+    
+	private Transform tra;
+	private float timeC;
+	[Tooltip("フェードアウト時間")]
+	public float time = 0.5f;
+	// Use this for initialization
+	void Start () {
+		tra = transform;
+		Vector3 s = tra.localScale;
+		baseScale = s;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		timeC += Time.deltaTime;
+		Vector3 s = tra.localScale;
+		s.y = (1f - timeC / time) * baseScale.y;
+		tra.localScale = s;
+		if(timeC >= time) {
+			tra.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			Destroy(this);
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+namespace Game{
+	public class WeakIcon : MonoBehaviour {
+
+		public Sprite[] resImage;
+		public SpriteRenderer img_icon;
+
+		void Start () {
+		
+		}
+		
+		void Update () {
+		
+		}
+
+		public void setIcon(GameCtr.Weak weak){
+			if (weak == GameCtr.Weak.RANDOM) {
+				img_icon.sprite = resImage[0];
+			} else {
+				img_icon.sprite = resImage[(int)weak];
+			}
+		}
+	}
+}
