@@ -1,0 +1,3 @@
+//タッチ情報(今は何も持たない)
+public class MyTouch {
+}
