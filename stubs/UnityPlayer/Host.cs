@@ -33,11 +33,16 @@ namespace UnityPlayer
 			}
 		}
 
-		// --platform NAME, --language NAME, --save FOLDER, --scene NAME; returns the first scene.
+		// --platform NAME, --language NAME, --save FOLDER, --scene NAME, --netoff; returns the first scene.
 		public string options(string[] args)
 		{
 			string first = "Home";
-			for (int i = 0; i + 1 < args.Length; i += 2) {
+			for (int i = 0; i < args.Length; i += 2) {
+				if (args[i] == "--netoff") {
+					GameData.NETOFF = true;
+					i--;
+					continue;
+				}
 				string v = args[i + 1];
 				switch (args[i]) {
 				case "--platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), v); break;
