@@ -14,6 +14,8 @@ static class Play
 	public static Host start(string folder = null, string scene = "Home")
 	{
 		GameData.NETOFF = true;
+		Home.InfoWindow.active = false;
+		Home.Home.story_select = -1;
 		PlayerPrefs.folder = folder ?? newFolder();
 		Host h = new Host { output = TextWriter.Null };
 		h.start(scene);

@@ -149,7 +149,8 @@ namespace UnityEngine
 		{
 			bool script = comp.GetType().Assembly != typeof(Object).Assembly;
 			foreach (FieldInfo f in fieldsOf(comp.GetType())) {
-				JToken tok = d[f.Name];
+				// A field named "type" is written "_type": "type" names the component.
+				JToken tok = d[f.Name == "type" ? "_type" : f.Name];
 				if (tok != null) {
 					FieldInfo ff = f;
 					object v = value(tok, f.FieldType, comp.gameObject, f.Name, depth);

@@ -36,7 +36,8 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone { get { return task.IsCompleted; } }
+		// Frames run faster than real time: the first poll waits for the answer (up to a timeout), so runs are repeatable.
+		public bool isDone { get { task.Wait(TimeSpan.FromSeconds(10)); return task.IsCompleted; } }
 		public string error { get { return isDone ? err : null; } }
 		public byte[] bytes { get { return isDone && body != null ? body : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }

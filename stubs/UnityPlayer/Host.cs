@@ -33,7 +33,7 @@ namespace UnityPlayer
 			}
 		}
 
-		// --platform NAME, --language NAME, --save FOLDER, --scene NAME, --netoff; returns the first scene.
+		// --platform NAME, --language NAME, --save FOLDER, --scene NAME, --netoff, --ranking URL; returns the first scene.
 		public string options(string[] args)
 		{
 			string first = "Home";
@@ -49,6 +49,7 @@ namespace UnityPlayer
 				case "--language": Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), v); break;
 				case "--save": PlayerPrefs.folder = v; break;
 				case "--scene": first = v; break;
+				case "--ranking": SimpleRanking.url = v; break;
 				default: throw new ArgumentException("unknown option " + args[i]);
 				}
 			}
@@ -115,6 +116,7 @@ namespace UnityPlayer
 				case "get": output.WriteLine(get(w[1], w[2])); break;
 				case "key": Input.pressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); frames(1); break;
 				case "tap": tap(w[1]); break;
+				case "swipe": swipe(w[1], w[2], float.Parse(w[3], CultureInfo.InvariantCulture)); break;
 				case "screen": foreach (string t in texts().Values) output.WriteLine(t); return true;
 				case "load": EngineHost.loadLevel(w[1]); frames(1); break;
 				case "quit": EngineHost.quitRequested = true; return false;
@@ -130,6 +132,27 @@ namespace UnityPlayer
 		// The tap on a button wired to that method.
 		public void call(string obj, string method, string arg)
 		{
+			invoke(obj, method, arg);
+			frames(1);
+		}
+
+		// A finger held down and moved dx pixels over 10 frames, the handler wired to the drag called each frame.
+		public void swipe(string obj, string method, float dx)
+		{
+			Vector3 p = Input.mousePosition;
+			Input.mouseButtonDown(0);
+			for (int i = 0; i <= 10; i++) {
+				Input.mousePosition = p + new Vector3(dx * i / 10, 0, 0);
+				invoke(obj, method, null);
+				frames(1);
+			}
+			Input.mouseButtonUp(0);
+			frames(1);
+			Input.mousePosition = p;
+		}
+
+		void invoke(string obj, string method, string arg)
+		{
 			int dot = method.LastIndexOf('.');
 			Component c = component(find(obj), method.Substring(0, dot));
 			string name = method.Substring(dot + 1);
@@ -142,7 +165,6 @@ namespace UnityPlayer
 			} catch (TargetInvocationException e) {
 				EngineHost.report(e.InnerException);
 			}
-			frames(1);
 		}
 
 		// Walks Component.member.path from an object; returns the owner of the last member and the member.

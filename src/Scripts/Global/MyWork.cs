@@ -63,8 +63,16 @@ public class MyWork : MonoBehaviour {
 		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 
+	//PCではランキングサーバーにつながるか
 	public bool isNetPC(){
-		throw new NotImplementedException (); // TODO #8
+		try {
+			Uri u = new Uri (SimpleRanking.url);
+			using (System.Net.Sockets.TcpClient c = new System.Net.Sockets.TcpClient ()) {
+				return c.ConnectAsync (u.Host, u.Port).Wait (1000);
+			}
+		} catch (Exception) {
+			return false;
+		}
 	}
 
 	public void browser(string url){

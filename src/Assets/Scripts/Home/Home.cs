@@ -223,7 +223,7 @@ namespace Home{
 					}
 
 					gd.sd.sleepMeatLastTime = System.DateTime.Now;
-					gd.sd.sleepMeatLastTime = gd.sd.sleepMeatLastTime.AddMinutes(hif);
+					gd.sd.sleepMeatLastTime = gd.sd.sleepMeatLastTime.AddMinutes(-hif);
 					gd.save();
 				}else{
 					changeScene(Scene.STAGEUNLOCK);
@@ -473,7 +473,7 @@ namespace Home{
 						story_11read = true;
 					}
 					int[] a = new int[]{30,30,30,40,50,55,60,60,100,120,150};
-					int n = a[story_select];
+					int n = a[story_select-1];
 					gd.addMeat(n);
 					if(!SaveData.english){
 						story_info = makeInfo("肉x"+n+"入手！",canvas,gd);
@@ -493,18 +493,18 @@ namespace Home{
 			}else if(story_s == 3){//次ストーリー解放
 				bool update = false;
 				if(story_select == 7){
-					if(!gd.sd.stageUnlock[8]){
+					if(!gd.sd.storyUnlock[8]){
 						update = true;
 						gd.sd.storyUnlock[8] = true;
 					}
 				}else if(story_select == 9){
-					if(!gd.sd.stageUnlock[10]){
+					if(!gd.sd.storyUnlock[10]){
 						update = true;
 						gd.sd.storyUnlock[10] = true;
 					}
 				}
 
-				if(!gd.sd.storyUnlock[11]){
+				if(!gd.sd.storyUnlock[11] && !update){
 					update = true;
 					for(int i=1; i<=10; i++){
 						if(!gd.sd.storyUnlock[i]){update = false;break;}
