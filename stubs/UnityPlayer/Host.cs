@@ -17,6 +17,8 @@ namespace UnityPlayer
 		// The prefab that holds each scene's content.
 		public static Dictionary<string, string> scenes = new Dictionary<string, string> {
 			{ "Home", "Prefabs/Home/Home" },
+			{ "game", "Prefabs/main/game" },
+			{ "test", "Prefabs/main/game" },
 		};
 
 		public TextWriter output = Console.Out;
@@ -71,8 +73,9 @@ namespace UnityPlayer
 		{
 			string prefab;
 			if (!scenes.TryGetValue(name, out prefab)) throw new ArgumentException("no scene " + name);
+			UnityEngine.Object content = Resources.Load(prefab) ?? throw new ArgumentException("no prefab " + prefab + " for scene " + name);
 			new GameObject("GameData").AddComponent<GameData>();
-			GameObject g = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab));
+			GameObject g = (GameObject)UnityEngine.Object.Instantiate(content);
 			g.name = name;
 		}
 
