@@ -6,15 +6,6 @@ using Xunit;
 public class CharacterTests
 {
 	// Home past the first help, the characters shown.
-	static Host begin(string folder)
-	{
-		Host h = Play.start(folder);
-		h.wait(1);
-		h.command("call Help HelpCtr.button_end");
-		h.wait(1);
-		return h;
-	}
-
 	static GameObject chara(int id) { return GameObject.Find("chara" + id); }
 
 	static int shown(int id) { return System.Array.FindIndex(chara(id).GetComponent<Home.CharacterHome>().obs, o => o.activeSelf); }
@@ -32,7 +23,7 @@ public class CharacterTests
 	[Fact]
 	public void groundShowsEachStateAndTheIconAndSnapsToAQuarterTurnAfterASwipe()
 	{
-		Host h = begin(null);
+		Host h = Play.home(null);
 		Assert.Equal(new[] { 0, 1, 2, 2 }, new[] { 1, 2, 3, 4 }.Select(shown));
 		Assert.Equal(new[] { true, false, false, false }, new[] { 1, 2, 3, 4 }.Select(i => chara(i).GetComponent<Home.CharacterHome>().icon_playchara.activeSelf));
 		Assert.Equal(new[] { true, false, false, false }, new[] { 1, 2, 3, 4 }.Select(facing));
@@ -48,7 +39,7 @@ public class CharacterTests
 	public void questionIsRevealedByAMedalLockIsShownThenBoughtWithMeatAndTheNewOneIsUsed()
 	{
 		string folder = Play.newFolder();
-		Host h = begin(folder);
+		Host h = Play.home(folder);
 		h.command("set GameData GameData.sd.medal 1");
 		h.command("swipe Ground Home.Ground.swipeTap -240");
 		h.wait(1);
@@ -73,7 +64,7 @@ public class CharacterTests
 		Assert.True(chara(3).GetComponent<Home.CharacterHome>().icon_playchara.activeSelf);
 		Assert.Empty(EngineHost.exceptions);
 
-		h = begin(folder);
+		h = Play.home(folder);
 		Assert.Equal(new[] { false, false, true, false }, Play.gd.sd.chara.Take(4).Select(c => c.useCharacter));
 		Assert.Equal(CharacterBase.State.NORMAL, Play.gd.sd.chara[2].state);
 		Assert.Equal(new[] { false, false, true, false }, new[] { 1, 2, 3, 4 }.Select(facing));
@@ -83,7 +74,7 @@ public class CharacterTests
 	public void statusWindowFadesInRaisesHpSpeedAndAbilityForMeatAndFadesOut()
 	{
 		string folder = Play.newFolder();
-		Host h = begin(folder);
+		Host h = Play.home(folder);
 		h.command("set GameData GameData.sd.meat 1000");
 		h.command("tap chara1");
 		h.wait(0.15f);
@@ -105,7 +96,7 @@ public class CharacterTests
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_back");
 		Assert.Null(GameObject.Find("CharaStatusWindow"));
 		Assert.Empty(EngineHost.exceptions);
-		h = begin(folder);
+		h = Play.home(folder);
 		Assert.Equal(1, Play.gd.sd.chara[0].ability[0].lv);
 		Assert.Equal(9, Play.gd.sd.chara[0].hp);
 	}
@@ -113,7 +104,7 @@ public class CharacterTests
 	[Fact]
 	public void withoutMeatOrMedalsOrAtTheMaximumNothingChanges()
 	{
-		Host h = begin(null);
+		Host h = Play.home(null);
 		h.command("swipe Ground Home.Ground.swipeTap -240");
 		h.wait(1);
 		run(h, "tap chara3", "call infoWindow InfoWindow.button 1");

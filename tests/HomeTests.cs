@@ -11,18 +11,6 @@ public class HomeTests
 	[DllImport("__Internal")]
 	static extern void medalShopSetAnswer(int n);
 
-	// Home after the first start's help: the tap wait.
-	static Host ready(string folder = null)
-	{
-		Host h = Play.start(folder);
-		h.wait(1);
-		h.command("call Help HelpCtr.button_end");
-		h.wait(0.5f);
-		return h;
-	}
-
-	static bool shown(string text) { return Host.texts().ContainsValue(text); }
-
 	static void setLastTime(Host h, double hoursAgo)
 	{
 		h.command("set GameData GameData.sd.sleepMeatLastTime " + DateTime.Now.AddHours(-hoursAgo).ToString("s", CultureInfo.InvariantCulture));
@@ -32,12 +20,12 @@ public class HomeTests
 	[Fact]
 	public void infoWindowShowsItsButtonsAndClosesOnBack()
 	{
-		Host h = ready();
+		Host h = Play.home();
 		h.command("call MeatIcon Home.MeatIcon.button");
 		h.wait(0.5f);
 		Assert.True(Home.InfoWindow.isOpen());
-		Assert.True(shown("You can exchange a Medal for 500 meat."));
-		Assert.True(shown("Exchange"));
+		Assert.True(Play.shown("You can exchange a Medal for 500 meat."));
+		Assert.True(Play.shown("Exchange"));
 		Assert.False(Host.find("infoWindow").transform.Find("buttons").Find("button2").gameObject.activeSelf);
 		h.command("tap chara1");
 		Assert.Equal("WAIT", h.get("Home", "Home.Home.scene"));
@@ -55,14 +43,14 @@ public class HomeTests
 	public void idleMeatAddsWholeHoursUpToTheBox()
 	{
 		string folder = Play.newFolder();
-		Host h = ready(folder);
+		Host h = Play.home(folder);
 		Assert.NotEqual(1900, Play.gd.sd.sleepMeatLastTime.Year);
 		setLastTime(h, 3.5);
 
 		h = Play.start(folder);
 		h.wait(0.5f);
 		Assert.Equal(3, Play.gd.sd.meat);
-		Assert.True(shown("Get 3 Meat by sleep time!(Elapsed 3 hour)"));
+		Assert.True(Play.shown("Get 3 Meat by sleep time!(Elapsed 3 hour)"));
 		Assert.InRange((DateTime.Now - Play.gd.sd.sleepMeatLastTime).TotalMinutes, 29, 31);
 		h.command("call infoWindow Home.InfoWindow.button_back");
 		setLastTime(h, 100);
@@ -82,14 +70,14 @@ public class HomeTests
 	[Fact]
 	public void unlockNoticesShowOnceEachThenHomeGoesOn()
 	{
-		Host h = ready();
+		Host h = Play.home();
 		h.command("set GameData GameData.unlockStage_now AORYU");
 		h.command("set GameData GameData.unlockStory_now 3");
 		h.command("set GameData GameData.unlockAngo_now 1");
 		h.command("load Home");
 		foreach (string notice in new string[] { "Unlocked secret stage!", "Added new story!", "Get Password [zubamao]" }) {
 			h.wait(0.5f);
-			Assert.True(shown(notice), notice);
+			Assert.True(Play.shown(notice), notice);
 			h.command("call infoWindow Home.InfoWindow.button_back");
 		}
 		h.wait(0.5f);
@@ -103,10 +91,10 @@ public class HomeTests
 		h.command("set GameData GameData.unlockAngo_now 0");
 		h.command("load Home");
 		h.wait(0.5f);
-		Assert.True(shown("新しいステージが解放されました！"));
+		Assert.True(Play.shown("新しいステージが解放されました！"));
 		h.command("call infoWindow Home.InfoWindow.button_back");
 		h.wait(0.5f);
-		Assert.True(shown("暗号「バババズ」入手！"));
+		Assert.True(Play.shown("暗号「バババズ」入手！"));
 		Assert.Empty(EngineHost.exceptions);
 	}
 
@@ -116,14 +104,14 @@ public class HomeTests
 		string folder = Play.newFolder();
 		Host h = Play.start(folder);
 		h.wait(1);
-		Assert.True(shown("1/3"));
+		Assert.True(Play.shown("1/3"));
 		h.command("call Help HelpCtr.button_back");
-		Assert.True(shown("1/3"));
+		Assert.True(Play.shown("1/3"));
 		for (int i = 0; i < 3; i++) h.command("call Help HelpCtr.button_next");
-		Assert.True(shown("3/3"));
-		Assert.True(shown("Aim for the top of the ranking."));
+		Assert.True(Play.shown("3/3"));
+		Assert.True(Play.shown("Aim for the top of the ranking."));
 		h.command("call Help HelpCtr.button_back");
-		Assert.True(shown("Power up your characters with meat."));
+		Assert.True(Play.shown("Power up your characters with meat."));
 		h.command("call Help HelpCtr.button_end");
 		h.wait(0.5f);
 		Assert.True(Play.gd.sd.firstHelp);
@@ -134,20 +122,20 @@ public class HomeTests
 		h.command("call Home Home.Home.button_config");
 		h.command("call Config Config.button_help");
 		h.wait(0.5f);
-		Assert.True(shown("1/3"));
+		Assert.True(Play.shown("1/3"));
 		Assert.Empty(EngineHost.exceptions);
 	}
 
 	[Fact]
 	public void meatCounterExchangesAMedalAndCountsUp()
 	{
-		Host h = ready();
-		Assert.True(shown("+1(24)"));
+		Host h = Play.home();
+		Assert.True(Play.shown("+1(24)"));
 		h.command("call MeatIcon Home.MeatIcon.button");
 		h.wait(0.5f);
 		h.command("call infoWindow Home.InfoWindow.button 1");
 		h.wait(0.5f);
-		Assert.True(shown("You don't have medal!"));
+		Assert.True(Play.shown("You don't have medal!"));
 		h.command("call infoWindow Home.InfoWindow.button_back");
 
 		h.command("set GameData GameData.sd.medal 2");
@@ -155,10 +143,10 @@ public class HomeTests
 		h.wait(0.5f);
 		h.command("call infoWindow Home.InfoWindow.button 1");
 		h.wait(0.5f);
-		Assert.True(shown("Get 500 Meat!"));
+		Assert.True(Play.shown("Get 500 Meat!"));
 		Assert.Equal(500, Play.gd.sd.meat);
 		Assert.Equal(1, Play.gd.sd.medal);
-		Assert.False(shown("x500"));
+		Assert.False(Play.shown("x500"));
 		h.wait(3);
 		Assert.Equal("x500", h.get("MeatIcon", "Home.MeatIcon.text.text"));
 		Assert.Empty(EngineHost.exceptions);
@@ -168,17 +156,17 @@ public class HomeTests
 	public void medalCounterUsesTheIPhoneShopOrSaysWhyNot()
 	{
 		string folder = Play.newFolder();
-		Host h = ready(folder);
+		Host h = Play.home(folder);
 		h.command("call MedalIcon Home.MedalIcon.button");
 		h.wait(0.5f);
-		Assert.True(shown("You can not use Medal shop, if you use iPhone."));
+		Assert.True(Play.shown("You can not use Medal shop, if you use iPhone."));
 		h.command("call infoWindow Home.InfoWindow.button_back");
 		try {
 			Application.platform = RuntimePlatform.IPhonePlayer;
 			Application.internetReachability = NetworkReachability.NotReachable;
 			h.command("call MedalIcon Home.MedalIcon.button");
 			h.wait(0.5f);
-			Assert.True(shown("You can not use this because no internet!"));
+			Assert.True(Play.shown("You can not use this because no internet!"));
 			h.command("call infoWindow Home.InfoWindow.button_back");
 
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -191,7 +179,7 @@ public class HomeTests
 			h.command("call MedalIcon Home.MedalIcon.button");
 			Assert.True(Home.MedalIcon.isWait());
 			h.wait(2);
-			Assert.True(shown("x6"));
+			Assert.True(Play.shown("x6"));
 		} finally {
 			medalShopSetAnswer(-1);
 			Application.platform = RuntimePlatform.LinuxPlayer;
@@ -206,17 +194,17 @@ public class HomeTests
 	public void configSwitchesLanguageVolumesLiteModeAndSavesOnBack()
 	{
 		string folder = Play.newFolder();
-		Host h = ready(folder);
+		Host h = Play.home(folder);
 		Play.gd.sd.ango[1] = true;
 		h.command("call Home Home.Home.button_config");
-		Assert.True(shown("?????    zubamao    ?????    ?????    ?????    "));
+		Assert.True(Play.shown("?????    zubamao    ?????    ?????    ?????    "));
 		h.command("call Config Config.click_jap");
-		Assert.True(shown("もどる"));
-		Assert.True(shown("?????    ズバマオ    ?????    ?????    ?????    "));
+		Assert.True(Play.shown("もどる"));
+		Assert.True(Play.shown("?????    ズバマオ    ?????    ?????    ?????    "));
 		Assert.Equal(new Color(64f / 255f, 136f / 255f, 1f), Host.find("japanese").GetComponent<Image>().color);
 		Assert.Equal(new Color(167f / 255f, 167f / 255f, 167f / 255f), Host.find("english").GetComponent<Image>().color);
 		h.wait(1);
-		Assert.True(shown("ステージ"));
+		Assert.True(Play.shown("ステージ"));
 
 		h.command("set Config Config.slider_bgm.value 0.25");
 		h.command("call Config Config.changeBgm");
@@ -249,7 +237,7 @@ public class HomeTests
 	[Fact]
 	public void gameDataCallsForPasswordShopWindowAndSaveText()
 	{
-		Host h = ready();
+		Host h = Play.home();
 		h.command("call GameData GameData.passwordShop 1000");
 		h.command("call GameData GameData.passwordShop 1001");
 		h.command("call GameData GameData.passwordShop 1002");
@@ -267,7 +255,7 @@ public class HomeTests
 		Play.gd.makeWindowOK("タイトル", "本文", "Title", "Text", () => ok = true);
 		h.frames(1);
 		Assert.Equal("BannerCanvas", Host.find("MyWindow").transform.parent.name);
-		Assert.True(shown("Title") && shown("Text"));
+		Assert.True(Play.shown("Title") && Play.shown("Text"));
 		h.command("call MyWindow MyWindowCtr.button_ok");
 		Assert.True(ok);
 		Assert.Throws<ArgumentException>(() => Host.find("MyWindow"));
@@ -278,7 +266,7 @@ public class HomeTests
 	public void backgroundFollowsTheUnlockedStagesAndGameMainRuns()
 	{
 		string folder = Play.newFolder();
-		Host h = ready(folder);
+		Host h = Play.home(folder);
 		Assert.Equal("texs0", h.get("Back", "Home.BackCtr.renderer.material.mainTexture.name"));
 		Play.gd.sd.stageUnlock[3] = true;
 		h.command("call GameData GameData.save");

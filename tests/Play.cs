@@ -11,9 +11,9 @@ static class Play
 {
 	public static string newFolder() { return Directory.CreateTempSubdirectory("save").FullName; }
 
-	public static Host start(string folder = null, string scene = "Home")
+	public static Host start(string folder = null, string scene = "Home", bool netoff = true)
 	{
-		GameData.NETOFF = true;
+		GameData.NETOFF = netoff;
 		Home.InfoWindow.active = false;
 		Home.Home.story_select = -1;
 		PlayerPrefs.folder = folder ?? newFolder();
@@ -21,6 +21,19 @@ static class Play
 		h.start(scene);
 		return h;
 	}
+
+	// Home past the first start's help, waiting for taps.
+	public static Host home(string folder = null)
+	{
+		Host h = start(folder);
+		h.wait(1);
+		if (GameObject.Find("Help") != null) h.command("call Help HelpCtr.button_end");
+		h.wait(1);
+		Assert.Equal("WAIT", h.get("Home", "Home.scene"));
+		return h;
+	}
+
+	public static bool shown(string text) { return Host.texts().ContainsValue(text); }
 
 	public static GameData gd { get { return GameObject.Find("GameData").GetComponent<GameData>(); } }
 }

@@ -37,17 +37,9 @@ public class RankingTests : IDisposable
 	// The player on line, with the ranking server at that URL.
 	static Host start(string folder, string url)
 	{
-		GameData.NETOFF = false;
-		Home.InfoWindow.active = false;
-		Home.Home.story_select = -1;
 		SimpleRanking.url = url;
-		PlayerPrefs.folder = folder ?? Play.newFolder();
-		Host h = new Host { output = TextWriter.Null };
-		h.start("Home");
-		return h;
+		return Play.start(folder, "Home", false);
 	}
-
-	static bool shown(string text) { return Host.texts().ContainsValue(text); }
 
 	static void enterName(Host h, string name)
 	{
@@ -74,7 +66,7 @@ public class RankingTests : IDisposable
 		string folder = Play.newFolder();
 		Host h = start(folder, url);
 		h.frames(1);
-		Assert.True(shown(ENTRY));
+		Assert.True(Play.shown(ENTRY));
 		SimpleRankingNameInputWindow win = Host.find("SimpleRankingNameInputWindow").GetComponent<SimpleRankingNameInputWindow>();
 		h.command("set SimpleRankingNameInputWindow SimpleRankingNameInputWindow.text_input.text");
 		h.command("call SimpleRankingNameInputWindow SimpleRankingNameInputWindow.button_ok");
@@ -86,7 +78,7 @@ public class RankingTests : IDisposable
 		h.command("call SimpleRankingNameInputWindow SimpleRankingNameInputWindow.button_ok");
 		Assert.False(win.button.interactable);
 		h.wait(1);
-		Assert.False(shown(ENTRY));
+		Assert.False(Play.shown(ENTRY));
 		Assert.Equal("Taro", Play.gd.sd.rankData.userName);
 		string id = Play.gd.sd.userID;
 		Assert.NotEqual(string.Empty, id);
@@ -95,7 +87,7 @@ public class RankingTests : IDisposable
 
 		h = start(folder, url);
 		h.wait(1);
-		Assert.False(shown(ENTRY));
+		Assert.False(Play.shown(ENTRY));
 		Assert.Equal(id, Play.gd.sd.userID);
 		Assert.Equal("Taro", Play.gd.sd.rankData.userName);
 		Assert.Empty(EngineHost.exceptions);
@@ -107,7 +99,7 @@ public class RankingTests : IDisposable
 		Host h = start(null, "http://127.0.0.1:" + freePort());
 		h.frames(1);
 		enterName(h, "Taro");
-		Assert.True(shown("Could not connect to the ranking server. Your name will be entered at the next start."));
+		Assert.True(Play.shown("Could not connect to the ranking server. Your name will be entered at the next start."));
 		Assert.Equal(string.Empty, Play.gd.sd.userID);
 		h.command("call infoWindow Home.InfoWindow.button_back");
 		h.wait(1);
@@ -115,7 +107,7 @@ public class RankingTests : IDisposable
 		h.wait(0.5f);
 		h.command("call Home Home.button_ranking");
 		h.wait(0.5f);
-		Assert.True(shown("You can not use this because no internet!"));
+		Assert.True(Play.shown("You can not use this because no internet!"));
 		Assert.Throws<ArgumentException>(() => Host.find("RankingSelectWindow"));
 		Assert.Empty(EngineHost.exceptions);
 	}
@@ -187,9 +179,9 @@ public class RankingTests : IDisposable
 		Assert.Equal(28000, Play.gd.sd.rankData.rankData[1].score);
 		Assert.Equal(1, Play.gd.sd.rankData.rankData[2].rank);
 		Assert.Equal(1, Play.gd.sd.rankData.rankData[0].score);
-		Assert.True(shown("Score 2"));
-		Assert.True(shown("Time 1"));
-		Assert.True(shown("28000"));
+		Assert.True(Play.shown("Score 2"));
+		Assert.True(Play.shown("Time 1"));
+		Assert.True(Play.shown("28000"));
 		Assert.Equal(meat + 20, Play.gd.sd.meat);
 		Assert.Contains(Host.texts().Values, t => t.StartsWith("Get daily Ranking reward! Get 20Meat!"));
 		Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), Play.gd.sd.rankData.limit_lastday);
@@ -201,7 +193,7 @@ public class RankingTests : IDisposable
 		h.command("call Home Home.button_ranking");
 		h.wait(2);
 		Assert.Equal(meat + 20, Play.gd.sd.meat);
-		Assert.True(shown("Score 2"));
+		Assert.True(Play.shown("Score 2"));
 		Assert.Empty(EngineHost.exceptions);
 	}
 
@@ -216,10 +208,10 @@ public class RankingTests : IDisposable
 		h.command("call infoWindow Home.InfoWindow.button_back");
 		h.command("call RankingSelectWindow Home.RankingSelectWindow.button_rank 3");
 		h.wait(2);
-		Assert.True(shown("ScoreRanking"));
-		Assert.True(shown("Rank2"));
-		Assert.True(shown("Bob"));
-		Assert.True(shown("9000"));
+		Assert.True(Play.shown("ScoreRanking"));
+		Assert.True(Play.shown("Rank2"));
+		Assert.True(Play.shown("Bob"));
+		Assert.True(Play.shown("9000"));
 		Home.RankingWindowLine mine = Host.find("line_top1").GetComponent<Home.RankingWindowLine>();
 		Assert.Equal("Taro", mine.text_name.text);
 		Assert.Equal("1000", mine.text_score.text);
@@ -229,11 +221,11 @@ public class RankingTests : IDisposable
 
 		h.command("call line_top0 Home.RankingWindowLine.button");
 		h.wait(0.5f);
-		Assert.True(shown("Combo:5   UltraCombo:0   StagePlay:0   StageClear:0"));
+		Assert.True(Play.shown("Combo:5   UltraCombo:0   StagePlay:0   StageClear:0"));
 		h.command("call infoWindow Home.InfoWindow.button_back");
 		h.command("call line_top1 Home.RankingWindowLine.button");
 		h.wait(0.5f);
-		Assert.True(shown("Combo:12   UltraCombo:3   StagePlay:4   StageClear:2"));
+		Assert.True(Play.shown("Combo:12   UltraCombo:3   StagePlay:4   StageClear:2"));
 		Assert.Empty(EngineHost.exceptions);
 	}
 }

@@ -13,13 +13,7 @@ public class StoryTests : IDisposable
 	static Host home(SystemLanguage lang, string folder = null)
 	{
 		Application.systemLanguage = lang;
-		Home.Home.story_select = -1;
-		Host h = Play.start(folder);
-		h.wait(1);
-		if (GameObject.Find("Help") != null) h.command("call Help HelpCtr.button_end");
-		h.wait(1);
-		Assert.Equal("WAIT", h.get("Home", "Home.scene"));
-		return h;
+		return Play.home(folder);
 	}
 
 	static List<string> texts() { return Host.texts().Values.ToList(); }
