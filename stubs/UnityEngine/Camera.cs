@@ -1,13 +1,8 @@
 // Part of the stand-in of the Unity engine: cameras (state only; nothing is drawn).
-using System.Linq;
-
 namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
-		public Color backgroundColor = Color.black;
-
 		// The first enabled camera tagged "MainCamera" in the scene.
 		public static Camera main
 		{

@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -28,11 +27,9 @@ namespace UnityEngine
 			get { return enabledSelf; }
 			set { enabledSelf = value; }
 		}
-		public bool isActiveAndEnabled { get { return enabledSelf && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

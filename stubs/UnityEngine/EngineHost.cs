@@ -52,7 +52,7 @@ namespace UnityEngine
 			processDestroys();
 		}
 
-		// One frame: Start for the newly enabled, Update, LateUpdate, OnGUI; then the destroys and a level load.
+		// One frame: Start for the newly enabled, Update, OnGUI; then the destroys and a level load.
 		public static void step()
 		{
 			Time.beginFrame();
@@ -71,7 +71,6 @@ namespace UnityEngine
 				}
 			}
 			foreach (Behaviour b in live) if (b.started && eligible(b)) send(b, "Update");
-			foreach (Behaviour b in live) if (b.started && eligible(b)) send(b, "LateUpdate");
 			foreach (Behaviour b in live) if (b.started && eligible(b)) send(b, "OnGUI");
 			processDestroys();
 			Input.endFrame();
@@ -115,17 +114,6 @@ namespace UnityEngine
 		{
 			exceptions.Add(e);
 			Console.Error.WriteLine(e.ToString());
-		}
-
-		// Sends a message to every behaviour of the scene (e.g. OnApplicationPause).
-		public static void sendAll(string name, params object[] args)
-		{
-			foreach (GameObject go in objects.ToArray()) {
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray()) {
-					if (c is Behaviour && ((Behaviour)c).enabled) send(c, name, args);
-				}
-			}
 		}
 
 		static void awake(Component c)
@@ -222,7 +210,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(src.name, src.transform is RectTransform, asset);
 			go.tag = src.tag;
-			go.layer = src.layer;
 			if (!src.activeSelf) go.setActiveQuiet(false);
 			map[src] = go;
 			made.Add(src);

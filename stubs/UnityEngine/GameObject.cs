@@ -38,7 +38,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return tr; } }
 		public string tag { get { return tagName; } set { tagName = value; } }
-		public int layer { get; set; }
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy { get { return activeSelfFlag && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
 		public GameObject gameObject { get { return this; } }
@@ -55,12 +54,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type t)
 		{
-			if (t == typeof(RectTransform) && !(tr is RectTransform)) {
-				RectTransform rt = new RectTransform();
-				rt.copyFrom(tr);
-				attach(rt);
-				return rt;
-			}
 			Component c = (Component)Activator.CreateInstance(t, true);
 			attach(c);
 			if (!isAsset) EngineHost.awakeIfActive(c);
@@ -88,17 +81,6 @@ namespace UnityEngine
 				if (c is T && !c.destroyed) l.Add((T)(object)c);
 			}
 			return l.ToArray();
-		}
-		public T GetComponentInChildren<T>()
-		{
-			T t = GetComponent<T>();
-			if (t != null) return t;
-			foreach (Transform ch in tr.children) {
-				if (!ch.gameObject.activeSelf) continue;
-				t = ch.gameObject.GetComponentInChildren<T>();
-				if (t != null) return t;
-			}
-			return default(T);
 		}
 
 		public static GameObject Find(string name) { return EngineHost.find(name); }

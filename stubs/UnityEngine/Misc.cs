@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
-		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
 	// The screen size in pixels, set by the host.
@@ -45,12 +44,5 @@ namespace UnityEngine
 		public readonly int lines;
 		public MultilineAttribute() : this(3) { }
 		public MultilineAttribute(int lines) { this.lines = lines; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute
-	{
-		public Type m_Type0;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
 }

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public override string ToString() { return name; }
 
 		public static void Destroy(Object o) { EngineHost.destroy(o); }
-		public static void Destroy(Object o, float t) { EngineHost.destroy(o); }
 		public static void DontDestroyOnLoad(Object o) { EngineHost.dontDestroy(o); }
 		public static Object Instantiate(Object original) { return EngineHost.instantiate(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.instantiate(original); }

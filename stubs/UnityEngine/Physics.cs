@@ -23,7 +23,6 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		public Vector3 center = Vector3.zero;
 	}
 
 	public static class Physics
@@ -38,6 +37,5 @@ namespace UnityEngine
 			hit.collider = c;
 			return true;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit); }
 	}
 }

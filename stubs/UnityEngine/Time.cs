@@ -6,15 +6,13 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static int frameCount { get; private set; }
-		public static float timeScale = 1f;
 
-		internal static void reset() { time = 0; frameCount = 0; deltaTime = 1f / 60f; }
+		internal static void reset() { time = 0; deltaTime = 1f / 60f; }
 		internal static void beginFrame()
 		{
 			int fps = Application.targetFrameRate;
 			deltaTime = 1f / (fps > 0 ? fps : 60);
 		}
-		internal static void endFrame() { time += deltaTime; frameCount++; }
+		internal static void endFrame() { time += deltaTime; }
 	}
 }

@@ -12,15 +12,6 @@ namespace UnityEngine
 		Quaternion lr = Quaternion.identity;
 		Vector3 ls = Vector3.one;
 
-		internal void copyFrom(Transform t)
-		{
-			lp = t.lp; lr = t.lr; ls = t.ls;
-			parentT = t.parentT;
-			children = t.children;
-			if (parentT != null) parentT.children[parentT.children.IndexOf(t)] = this;
-			foreach (Transform c in children) c.parentT = this;
-		}
-
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
@@ -66,8 +57,6 @@ namespace UnityEngine
 			if (go != null && go.activeInHierarchy) EngineHost.activated(go);
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public Transform Find(string n)
 		{
 			foreach (Transform c in children) {

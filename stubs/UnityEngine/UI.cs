@@ -10,13 +10,11 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = string.Empty;
-		public int fontSize = 14;
 	}
 
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 		// Placeholder sprites have no size: the rect keeps its own.
 		public void SetNativeSize() { }
 	}
@@ -28,7 +26,7 @@ namespace UnityEngine.UI
 
 	public class Slider : Behaviour
 	{
-		public float value, minValue = 0f, maxValue = 1f;
+		public float value;
 	}
 
 	public class InputField : Behaviour
