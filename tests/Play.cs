@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityPlayer;
@@ -32,6 +33,15 @@ static class Play
 		Assert.Equal("WAIT", h.get("Home", "Home.scene"));
 		return h;
 	}
+
+	// Frames until the condition holds.
+	public static void until(Host h, Func<bool> c)
+	{
+		for (int i = 0; i < 20000 && !c(); i++) h.frames(1);
+		Assert.True(c());
+	}
+
+	public static string scene(Host h) { return h.get("GameCtr", "GameCtr.scene"); }
 
 	public static bool shown(string text) { return Host.texts().ContainsValue(text); }
 

@@ -17,6 +17,16 @@ namespace UnityEngine
 			}
 		}
 
+		public float fieldOfView = 60;
+
+		// Unity's perspective projection onto the screen (pixels; z = the distance in front of the camera).
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 v = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			float f = Screen.height / 2f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			return new Vector3(Screen.width / 2f + v.x / v.z * f, Screen.height / 2f + v.y / v.z * f, v.z);
+		}
+
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, transform.forward); }
 	}
 }

@@ -38,6 +38,7 @@ namespace UnityEngine
 			Input.reset();
 			Application.reset();
 			Resources.clearCache();
+			Random.InitState(1);
 		}
 
 		internal static void register(GameObject go) { objects.Add(go); }

@@ -188,6 +188,7 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) { return Math.Abs(f); }
+		public static float Tan(float f) { return (float)Math.Tan(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
@@ -202,6 +203,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rnd = new System.Random(1);
+		// The player seeds it at each start, so a run of the same input repeats.
+		public static void InitState(int seed) { rnd = new System.Random(seed); }
 		public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
 	}

@@ -19,6 +19,7 @@ namespace UnityPlayer
 			{ "Home", "Prefabs/Home/Home" },
 			{ "game", "Prefabs/main/game" },
 			{ "test", "Prefabs/main/game" },
+			{ "testHome", "Prefabs/main/testHome" },
 		};
 
 		public TextWriter output = Console.Out;

@@ -1,5 +1,5 @@
 namespace Game {
-//看板の表 (Data/Game/board)
+//看板の表 (Data/Game/board、行は | で区切る)
 public class BoardDataLib : MyDataLib {
 
 	//列番号 (0列目はID)
@@ -14,6 +14,8 @@ public class BoardDataLib : MyDataLib {
 		loadT ("Data/Game/board");
 	}
 
-	public string[] getText(int id, Para p) { throw new System.NotImplementedException(); } // TODO #10
+	public string[] getText(int id, Para p) {
+		return getS (id, (int)p).Split ('|');
+	}
 }
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Game {
 //宝箱
 public class Box : CharacterCtr {
@@ -10,7 +12,14 @@ public class Box : CharacterCtr {
 	public Type type;
 	public WeakIcon weakIcon;
 
-	public void motionOpen() { throw new System.NotImplementedException(); } // TODO #9
-	public void bom() { throw new System.NotImplementedException(); } // TODO #9
+	public void motionOpen(){
+		anim.SetTrigger("open");
+	}
+
+	//爆発 (揺れる)
+	public void bom(){
+		anim.SetTrigger("bom");
+		anim.GetComponent<GOEffectVibration>().enabled = true;
+	}
 }
 }

@@ -4,6 +4,19 @@ namespace Game {
 //地面の飾り
 public class JimenSub : MonoBehaviour {
 
-	public void init(int pos, CharacterCtr player) { throw new System.NotImplementedException(); } // TODO #9
+	private int pos;
+	private CharacterCtr player;
+
+	public void init(int pos, CharacterCtr player){
+		this.pos = pos;
+		this.player = player;
+	}
+
+	//後ろに離れたら消える
+	void Update(){
+		if (player.pos - pos > 6) {
+			Destroy(gameObject);
+		}
+	}
 }
 }

@@ -1,6 +1,13 @@
+using UnityEngine;
+
 namespace Game {
 //プレイヤー
 public class Player : CharacterCtr {
+
+	//ステータスの顔
+	public int faceIndex;
+	//毒のエフェクト
+	public GameObject ef_poison;
 
 	private float limit;
 	private float abilityRecoverPer = 1;
@@ -10,6 +17,8 @@ public class Player : CharacterCtr {
 	private int onigiri;
 	private int grass;
 	private float poisonCount;
+	private GameCtr.PoisonType poison = GameCtr.PoisonType.NONE;
+	private float poisonTime;
 
 	public string getName(){ return name; }
 	public int getHpMax(){ return hpMax; }
@@ -31,14 +40,42 @@ public class Player : CharacterCtr {
 	public int getGrass(){ return grass; }
 	public void setPoisonCount(float x){ poisonCount = x; }
 
-	public int getFaceIndex() { throw new System.NotImplementedException(); } // TODO #9
-	public void motionAttack(int type) { throw new System.NotImplementedException(); } // TODO #9
-	public void motionDead() { throw new System.NotImplementedException(); } // TODO #9
-	public void setPoison(GameCtr.PoisonType type) { throw new System.NotImplementedException(); } // TODO #9
-	public void recoverPoison() { throw new System.NotImplementedException(); } // TODO #9
-	public bool isPoison() { throw new System.NotImplementedException(); } // TODO #9
-	public bool isBigPoison() { throw new System.NotImplementedException(); } // TODO #9
-	public bool upAutoRecoverPoisonTime() { throw new System.NotImplementedException(); } // TODO #9
-	public float upPoisonCount() { throw new System.NotImplementedException(); } // TODO #9
+	public int getFaceIndex(){ return faceIndex; }
+
+	//装備込み
+	public override int getAttack(){ return power + equipPower; }
+	public override int getDiffence(){ return guard + equipGuard; }
+
+	//0斬 1突 2魔
+	public void motionAttack(int type){
+		string[] motions = { "zan", "tuki", "magic" };
+		anim.SetTrigger(motions[type]);
+	}
+	public void motionDead(){
+		anim.SetTrigger("dead");
+	}
+
+	//毒
+	public void setPoison(GameCtr.PoisonType type){
+		poison = type;
+		poisonTime = 0;
+		ef_poison.SetActive(true);
+	}
+	public void recoverPoison(){
+		poison = GameCtr.PoisonType.NONE;
+		ef_poison.SetActive(false);
+	}
+	public bool isPoison(){ return poison == GameCtr.PoisonType.NORMAL; }
+	public bool isBigPoison(){ return poison == GameCtr.PoisonType.BIG; }
+	//毒の時間を進めて自然回復の時間ならtrue
+	public bool upAutoRecoverPoisonTime(){
+		poisonTime += Time.deltaTime;
+		return poisonTime >= GameCtr.POISON_AUTORECOVER_TIME;
+	}
+	//毒ダメージまでの時間を進める
+	public float upPoisonCount(){
+		poisonCount += Time.deltaTime;
+		return poisonCount;
+	}
 }
 }

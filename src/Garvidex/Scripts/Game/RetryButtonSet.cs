@@ -4,6 +4,12 @@ namespace Game {
 //リトライ・ホームボタン
 public class RetryButtonSet : MonoBehaviour {
 
-	public void showOn() { throw new System.NotImplementedException(); } // TODO #9
+	//ボタン（最初は非表示）
+	public GameObject ob_buttons;
+
+	public void showOn()
+	{
+		ob_buttons.SetActive(true);
+	}
 }
 }

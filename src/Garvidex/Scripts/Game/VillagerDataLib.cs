@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Game {
 //村人の表 (Data/Game/villager)
 public class VillagerDataLib : MyDataLib {
@@ -31,7 +33,27 @@ public class VillagerDataLib : MyDataLib {
 		return get (id, (int)p);
 	}
 
-	public int[] getIDRandom(GameCtr.StageType stage, int[] stageClearNum, bool[] stageUnlock, EventChara.VillagerType type) { throw new System.NotImplementedException(); } // TODO #10
-	public string[] getSerifRandom(GameCtr.StageType stage, int[] stageClearNum, bool[] stageUnlock, EventChara.VillagerType type) { throw new System.NotImplementedException(); } // TODO #10
+	//村人ごとの依頼
+	private static readonly int[][] QUESTS = { new int[]{ 1, 2, 3, 4 }, new int[]{ 5, 6, 7, 8 } };
+	private static readonly string[][] SERIF = { new string[]{ "やあ", "困ってるんだ", "頼みがある" }, new string[]{ "こんにちは", "助けてください", "お願いがあるの" } };
+	private static readonly string[][] SERIF_EN = { new string[]{ "Hi", "I'm in trouble", "I have a favor to ask" }, new string[]{ "Hello", "Please help me", "I have a wish" } };
+
+	//違う依頼を2つ (UPMAXが強さ：魔王討伐は1まで、改は2まで)
+	public int[] getIDRandom(GameCtr.StageType stage, int[] stageClearNum, bool[] stageUnlock, EventChara.VillagerType type) {
+		List<int> ids = new List<int> ();
+		foreach (int id in QUESTS [(int)type]) {
+			if (get (id, Para.UPMAX) <= (int)stage - 3) {
+				ids.Add (id);
+			}
+		}
+		int a = UnityEngine.Random.Range (0, ids.Count);
+		int b = (a + 1 + UnityEngine.Random.Range (0, ids.Count - 1)) % ids.Count;
+		return new int[]{ ids [a], ids [b] };
+	}
+
+	public string[] getSerifRandom(GameCtr.StageType stage, int[] stageClearNum, bool[] stageUnlock, EventChara.VillagerType type) {
+		string[] ss = SaveData.english ? SERIF_EN [(int)type] : SERIF [(int)type];
+		return new string[]{ ss [UnityEngine.Random.Range (0, ss.Length)] };
+	}
 }
 }
