@@ -51,7 +51,7 @@ public class CharacterTests
 
 		h.command("set GameData GameData.sd.english False");
 		run(h, "tap chara3");
-		Assert.Contains("魔法使い Hp5 速度時間3.5 力4 守1 スコアアップ [体は弱いが力が強い]", Host.texts().Values);
+		Assert.Contains("魔法使い Hp5 速度時間0.35 力4 守1 スコアアップ [体は弱いが力が強い]", Host.texts().Values);
 		run(h, "call infoWindow InfoWindow.button_back", "set GameData GameData.sd.meat 2500");
 		Assert.Contains("肉x2000", Host.texts().Values);
 		run(h, "call infoWindow InfoWindow.button 1");
@@ -81,17 +81,17 @@ public class CharacterTests
 		Assert.InRange(GameObject.Find("CharaStatusWindow").GetComponent<CanvasGroup>().alpha, 0.2f, 0.8f);
 		h.wait(1);
 		Assert.Equal(1, GameObject.Find("CharaStatusWindow").GetComponent<CanvasGroup>().alpha);
-		Assert.Subset(Host.texts().Values.ToHashSet(), new[] { "Swordsman", "8", "+3", "Recover Up", "-----", "A well-balanced sword fighter", "Using this character" }.ToHashSet());
+		Assert.Subset(Host.texts().Values.ToHashSet(), new[] { "Swordsman", "8", "+0.3", "Recover Up", "-----", "A well-balanced sword fighter", "Using this character" }.ToHashSet());
 
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_hp", "call infoWindow InfoWindow.button 1");
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_limit", "call infoWindow InfoWindow.button 1");
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_ability 1", "call infoWindow InfoWindow.button 1");
 		CharacterBase c = Play.gd.sd.chara[0];
 		Assert.Equal(new[] { 9, 9 }, new[] { c.hp, c.hpmax });
-		Assert.Equal(3.01f, c.limit, 4);
+		Assert.Equal(0.31f, c.limit, 4);
 		Assert.Equal(1, c.ability[0].lv);
-		Assert.Equal(1000 - 28 - 300 - 280, Play.gd.sd.meat);
-		Assert.Subset(Host.texts().Values.ToHashSet(), new[] { "9", "+3.01", "Recover UpLv1" }.ToHashSet());
+		Assert.Equal(1000 - 28 - 306 - 280, Play.gd.sd.meat);
+		Assert.Subset(Host.texts().Values.ToHashSet(), new[] { "9", "+0.31", "Recover UpLv1" }.ToHashSet());
 
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_back");
 		Assert.Null(GameObject.Find("CharaStatusWindow"));
@@ -132,7 +132,7 @@ public class CharacterTests
 		Assert.Contains("You don't have Meat.", Host.texts().Values);
 		Assert.Equal(8, c.hp);
 		c.hp = 20;
-		c.limit = 4.5f;
+		c.limit = 0.3f + 0.15f;
 		c.ability[0].lv = 5;
 		run(h, "call infoWindow InfoWindow.button_back", "call CharaStatusWindow CharaStatusWindow.button_hp");
 		Assert.Contains("This HP is max.", Host.texts().Values);

@@ -65,6 +65,16 @@ public class GameTests
 	}
 
 	[Fact]
+	public void theGaugeRunsThePlainsTimeAndTheSwordsmansSmallExtraBeforeTheHeavyHit()
+	{
+		Host h = start(gd => gd.getCharacterUsing().hp = 60);
+		h.wait(1.7f);
+		Assert.Equal("60", text(h, "ParaBar", "hpGauge.num.text"));
+		h.wait(0.2f);
+		Assert.NotEqual("60", text(h, "ParaBar", "hpGauge.num.text"));
+	}
+
+	[Fact]
 	public void quickHitsCountCombosAndUltraCombosRaiseTheRateAndPowerAndAMissEndsThem()
 	{
 		Host h = start(gd => { gd.sd.combo = true; gd.sd.comboUltra = true; gd.getCharacterUsing().hp = 60; });
