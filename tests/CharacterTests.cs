@@ -84,13 +84,15 @@ public class CharacterTests
 		Assert.Subset(Host.texts().Values.ToHashSet(), new[] { "Swordsman", "8", "+0.3", "Recover Up", "-----", "A well-balanced sword fighter", "Using this character" }.ToHashSet());
 
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_hp", "call infoWindow InfoWindow.button 1");
-		run(h, "call CharaStatusWindow CharaStatusWindow.button_limit", "call infoWindow InfoWindow.button 1");
+		run(h, "call CharaStatusWindow CharaStatusWindow.button_limit");
+		Assert.Contains("You can up Speed gauge by meat.(Max 0.44)", Host.texts().Values);
+		run(h, "call infoWindow InfoWindow.button 1");
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_ability 1", "call infoWindow InfoWindow.button 1");
 		CharacterBase c = Play.gd.sd.chara[0];
 		Assert.Equal(new[] { 9, 9 }, new[] { c.hp, c.hpmax });
 		Assert.Equal(0.31f, c.limit, 4);
 		Assert.Equal(1, c.ability[0].lv);
-		Assert.Equal(1000 - 28 - 306 - 280, Play.gd.sd.meat);
+		Assert.Equal(1000 - 28 - 311 - 280, Play.gd.sd.meat);
 		Assert.Subset(Host.texts().Values.ToHashSet(), new[] { "9", "+0.31", "Recover UpLv1" }.ToHashSet());
 
 		run(h, "call CharaStatusWindow CharaStatusWindow.button_back");
@@ -132,7 +134,7 @@ public class CharacterTests
 		Assert.Contains("You don't have Meat.", Host.texts().Values);
 		Assert.Equal(8, c.hp);
 		c.hp = 20;
-		c.limit = 0.3f + 0.15f;
+		c.limit = 0.3f + 0.14f;
 		c.ability[0].lv = 5;
 		run(h, "call infoWindow InfoWindow.button_back", "call CharaStatusWindow CharaStatusWindow.button_hp");
 		Assert.Contains("This HP is max.", Host.texts().Values);
