@@ -35,7 +35,7 @@ namespace Home{
 			for(int i = gd.sd.stageUnlock.Length - 1 ; i >= 1 ; i--){
 				if(gd.sd.stageUnlock[i]){
 					if(i == gd.sd.stageUnlock.Length - 1){
-						num = w.random(texs.Length);
+						num = w.random(texs.Length) + 1;
 					}else{
 						num = i;
 					}

@@ -43,6 +43,11 @@ public class CaveTests
 		walkTo(h, 11);
 		Assert.Equal("BOX", get(h, "targetType"));
 		string box = get(h, "targetChara.gameObject.name");
+		// the box keeps swinging from side to side, also past its turn below zero degrees
+		h.wait(1);
+		string turn = get(h, "targetChara.anim.transform.eulerAngles.y");
+		h.wait(0.25f);
+		Assert.NotEqual(turn, get(h, "targetChara.anim.transform.eulerAngles.y"));
 		int score = int.Parse(get(h, "score"));
 		until(h, () => log(h).Contains("Get 2000 score!!"));
 		Assert.Equal(score + 2000, int.Parse(get(h, "score")));
@@ -50,7 +55,7 @@ public class CaveTests
 		Assert.Null(GameObject.Find(box));
 
 		walkTo(h, 15);
-		Assert.True(Play.shown("Rice ball") && Play.shown("Wooden sword") && Play.shown("+1"));
+		Assert.True(Play.shown("Red grass") && Play.shown("Wooden sword") && Play.shown("+1"));
 		h.command("call ActionButton ActionButton.buttons 1");
 		until(h, () => log(h).Contains("Bought Wooden sword!\nUp power 1!"));
 		Assert.Equal("1", get(h, "player.equipPower"));
@@ -67,7 +72,7 @@ public class CaveTests
 		int score = int.Parse(get(h, "score"));
 		Assert.True(score > 2000);
 		h.command("call ActionButton ActionButton.buttons 2");
-		until(h, () => log(h).Contains("You killed except monster!!\nMinus -2000 score!"));
+		until(h, () => log(h).Contains("You killed except monster!!\nMinus 2000 score!"));
 		Assert.Equal(score - 2000, int.Parse(get(h, "score")));
 		h.wait(1.1F);
 		Assert.Null(GameObject.Find(merchant));

@@ -53,7 +53,7 @@ public class DevilLordTests
 			(GameCtr.StageType.AORYU, 2, new[] { "aoryu", "lastboss_aoryu" }) };
 		foreach (var (stage, bosses, bgm) in runs) {
 			gd.selectStage = stage;
-			UnityEngine.Random.InitState(7);
+			UnityEngine.Random.InitState(1);
 			h.command("load game");
 			Assert.Equal(bosses + 1, int.Parse(h.get("WalkBar", "WalkBar.list_boss.Count")));
 			until(h, "CLEAR");
@@ -195,8 +195,8 @@ public class DevilLordTests
 		until(h, "AC_EVENT");
 		Assert.Equal(59, hp(h));
 
-		// seed 340: the treasure is found
-		h = start(GameCtr.StageType.AORYU, 340);
+		// seed 588: the treasure is found
+		h = start(GameCtr.StageType.AORYU, 588);
 		tap(h, 0);
 		h.wait(0.3f);
 		Assert.True(says("Succeed!!") && says("Get 3000 score!!"));
@@ -209,8 +209,8 @@ public class DevilLordTests
 		Assert.True(says("But fell into pitfalls. Big failure!!"));
 		Assert.Equal(30, hp(h));
 
-		// seed 176: the man fights
-		h = start(GameCtr.StageType.AORYU, 176);
+		// seed 218: the man fights
+		h = start(GameCtr.StageType.AORYU, 218);
 		tap(h, 1);
 		until(h, "BUTTONWAIT");
 		Assert.Equal("Villager", get(h, "targetChara.name"));
@@ -239,7 +239,7 @@ public class DevilLordTests
 	[Fact]
 	public void theGoldSlimeTakesThreeHitsMissesSomeGivesItsBigScoreAndEscapesWhenTheGaugeRunsOut()
 	{
-		Host h = start(GameCtr.StageType.AORYU, 9, gd => gd.getCharacterUsing().power = 1);
+		Host h = start(GameCtr.StageType.AORYU, 39, gd => gd.getCharacterUsing().power = 1);
 		Assert.Equal("Gold slime", get(h, "targetChara.name"));
 		int[] left = new int[4];
 		for (int i = 0; i < 4; i++) {

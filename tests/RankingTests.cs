@@ -165,6 +165,7 @@ public class RankingTests : IDisposable
 	{
 		other("Bob", 3, 9000, 9000);
 		other("Ann", 4, 100, 9000);
+		for (int i = 0; i < 28; i++) other("P" + i, 4, 100, 9000);
 		Host h = ready(url, "Taro");
 		records(h);
 		int meat = Play.gd.sd.meat;
@@ -182,8 +183,9 @@ public class RankingTests : IDisposable
 		Assert.True(Play.shown("Score 2"));
 		Assert.True(Play.shown("Time 1"));
 		Assert.True(Play.shown("28000"));
-		Assert.Equal(meat + 20, Play.gd.sd.meat);
-		Assert.Contains(Host.texts().Values, t => t.StartsWith("Get daily Ranking reward! Get 20Meat!"));
+		// the best: first of 30 in the stage-1 time, the first place's 400 meat for 30 of 500 entrants
+		Assert.Equal(meat + 24, Play.gd.sd.meat);
+		Assert.Contains(Host.texts().Values, t => t.StartsWith("Get daily Ranking reward! Get 24Meat!") && t.EndsWith(":Entry 30:Rank 1)"));
 		Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), Play.gd.sd.rankData.limit_lastday);
 		Assert.Throws<ArgumentException>(() => Host.find("nowloading"));
 
@@ -192,7 +194,7 @@ public class RankingTests : IDisposable
 		h.wait(1);
 		h.command("call Home Home.button_ranking");
 		h.wait(2);
-		Assert.Equal(meat + 20, Play.gd.sd.meat);
+		Assert.Equal(meat + 24, Play.gd.sd.meat);
 		Assert.True(Play.shown("Score 2"));
 		Assert.Empty(EngineHost.exceptions);
 	}

@@ -58,6 +58,7 @@ namespace SpriteEffect
 				{
 					this.timeC = 0f;
 					this.stop();
+					return;
 				}
 			}
 

@@ -587,6 +587,13 @@ namespace Home{
 					}
 				}else{
 					//*** エラー処理
+					if(SaveData.english == false){
+						Home.makeInfo("通信エラーなどのため順位報酬を獲得できませんでした！"
+						              ,null,null,null,canvas,gd);
+					}else{
+						Home.makeInfo("You can not get Ranking reward because network error!"
+						              ,null,null,null,canvas,gd);
+					}
 				}
 				
 				net_s++;
@@ -654,12 +661,12 @@ namespace Home{
 		//肉の報酬計算
 		private int calcRankMeat(int rank, int entrynum){
 			int x = 1;
-			if(rank<10){
+			if(rank>=10){
 				x = (int)(150f*(((entrynum-10)-rank)/1f/(entrynum-10)));
 				if(x<20){
 					x = 20;
 				}
-			}else if(rank>=10 && rank<3){
+			}else if(rank<10 && rank>3){
 				x = 170 + (int)(30f*((10-rank)/6));
 			}else if(rank==3){
 				x = 250;

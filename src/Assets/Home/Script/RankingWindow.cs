@@ -291,7 +291,7 @@ namespace Home
 			if(!GameData.DEBUG)
 			{
 				if(gd.sd.rankData.rankData[rankingIndex].limit_lastday.Length > 0 &&
-				   !w.isOverTimeDay(ref gd.sd.rankData.limit_lastday))
+				   !w.isOverTimeDay(ref gd.sd.rankData.rankData[rankingIndex].limit_lastday))
 				{
 					gd.save();	//一応
 

@@ -10,7 +10,7 @@ public class Ground : MonoBehaviour {
 Transform tra;
 
 //定数
-public static float SWIPE_NULL = Screen.width*10;
+public static float SWIPE_NULL = float.MaxValue;
 
 //==========================
 //オブジェクト

@@ -456,6 +456,7 @@ namespace Home{
 		}
 		void story_init(){
 			story_s = 0;
+			story_11read = false;
 		}
 		void story_loop(){
 			if(story_s == 0){

@@ -31,7 +31,7 @@ public class GOEffectRotateRe : MonoBehaviour {
 			tra.rotation = Quaternion.RotateTowards(tra.rotation, Quaternion.Euler(targetRotation), speed2*Time.deltaTime);
 		}
 		
-		if(tra.rotation.eulerAngles == targetRotation) {
+		if(tra.rotation == Quaternion.Euler(targetRotation)) {
 			makeTarget();
 		
 		}

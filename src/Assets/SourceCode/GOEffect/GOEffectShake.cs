@@ -37,39 +37,38 @@ public class GOEffectShake : MonoBehaviour {
 			}
 		}
 		
+		v = tra.localPosition;
 		if(x) {
 			tage = basePos.x + (range / 2f) * dir;
-			v = new Vector3(tage, tra.localPosition.y, tra.localPosition.z);
+			v.x = tage;
 		}
 		
 		if(y) {
 			tage = basePos.y + (range / 2f) * dir;
-			v = new Vector3(tra.localPosition.x, tage, tra.localPosition.z);
+			v.y = tage;
 		}
 		
 		if(z) {
 			tage = basePos.z + (range / 2f) * dir;
-			v = new Vector3(tra.localPosition.x, tra.localPosition.y, tage);
+			v.z = tage;
 		}
 		tra.localPosition = Vector3.MoveTowards(tra.localPosition, v, speed * Time.deltaTime);
 		
 		if(x) {
-			if(tra.localPosition.x >= tage-0.01f) {
-				if(tra.localPosition.x <= tage+0.01f) {
+			if(tra.localPosition.x >= v.x-0.01f) {
+				if(tra.localPosition.x <= v.x+0.01f) {
 					dir *= -1;
 				}
 			}
-		}
-		if(y) {
-			if(tra.localPosition.y >= tage-0.01f) {
-				if(tra.localPosition.y <= tage+0.01f) {
+		}else if(y) {
+			if(tra.localPosition.y >= v.y-0.01f) {
+				if(tra.localPosition.y <= v.y+0.01f) {
 					dir *= -1;
 				}
 			}
-		}
-		if(z) {
-			if(tra.localPosition.z >= tage-0.01f) {
-				if(tra.localPosition.z <= tage+0.01f) {
+		}else if(z) {
+			if(tra.localPosition.z >= v.z-0.01f) {
+				if(tra.localPosition.z <= v.z+0.01f) {
 					dir *= -1;
 				}
 			}

@@ -14,6 +14,7 @@ public class GOEffectTexAnime : MonoBehaviour {
 		mat = GetComponent<Renderer>().material;
 		mat.mainTexture = tex[0];
 		animeC ++;
+		if(animeC >= tex.GetLength(0)) animeC = 0;
 	}
 	
 	// Update is called once per frame

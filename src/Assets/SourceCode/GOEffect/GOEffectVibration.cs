@@ -71,5 +71,7 @@ public class GOEffectVibration : MonoBehaviour {
 	public void changeDirection(bool hori, bool vert) {
 		directionHorizontal = hori;
 		directionVertical = vert;
+		onX = hori;
+		onY = vert;
 	}
 }

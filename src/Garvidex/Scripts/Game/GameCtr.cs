@@ -1785,7 +1785,7 @@ namespace Game
                         }
                         else
                         {
-                            textw.addText("Minus " + s + " score!");
+                            textw.addText("Minus " + (-s) + " score!");
                         }
 
                         if (((EventChara)targetChara).type == EventChara.Type.MERCHANT)
@@ -3808,6 +3808,7 @@ namespace Game
                         break;
                     }
                 }
+                makeJimenSet_pos.Add(tpos);
 
                 GameObject obs = Instantiate(getJimenSub(jimenID, w.random(2)));
 

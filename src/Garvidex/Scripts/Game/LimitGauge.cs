@@ -93,7 +93,6 @@ public class LimitGauge : MonoBehaviour {
 
 	public void setHp(int hp) {
 		hpGauge.up(hp);
-		hpGauge.gauge.setNum(hp);
 		passTimeOnce = 0;
 	}
 

@@ -36,7 +36,6 @@ public class ParaBar : MonoBehaviour {
 
 	public void setHp(int hp) {
 		hpGauge.up(hp);
-		hpGauge.gauge.setNum(hp);
 	}
 
 	public void setPower(int power, int equipPower) {

@@ -57,6 +57,7 @@ public class UIImageEffectBlinkColor : MonoBehaviour
 			{
 				this.timeC = 0f;
 				this.stop();
+				return;
 			}
 		}
 

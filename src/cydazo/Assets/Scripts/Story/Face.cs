@@ -15,8 +15,8 @@ namespace Story{
 
 		public Sprite[] sprites_face;
 		public static string[] faceName={"brave","princess","king","knight","lord","death","darkmage","villager","stone","shiro","aoryu",string.Empty};
-        public static string[] NAME = { "勇者", "姫", "王", "兵士", "魔王", "死神", "暗黒魔道", "村人", "姫", "シロ", "ｱｵﾘｭｳ" };
-        public static string[] NAME_EN = { "Brave", "Princess", "King", "Knight", "DevilLord", "Death", "DarkMage", "Villager", "Princess", "Shiro", "Aoryu" };
+        public static string[] NAME = { "勇者", "姫", "王", "兵士", "魔王", "死神", "暗黒魔道", "村人", "姫", "シロ", "ｱｵﾘｭｳ", string.Empty };
+        public static string[] NAME_EN = { "Brave", "Princess", "King", "Knight", "DevilLord", "Death", "DarkMage", "Villager", "Princess", "Shiro", "Aoryu", string.Empty };
 
         public GameObject[] obs_balloon;
 
@@ -53,7 +53,7 @@ namespace Story{
 
 		public void init(string faceName,Pos startPos, string ctrName){
 			initTool ();
-			int index=-1;
+			int index=Face.faceName.Length-1;
 			for(int i=0;i<Face.faceName.Length;i++){
 				if(Face.faceName [i].Equals(faceName)){
 					img_face.sprite=sprites_face [i];

@@ -191,15 +191,16 @@ namespace Story{
                     if (!SaveData.english) { 
 					if (script_c.paras [i].Length>1) {
 						strs.Add (script_c.paras [i]);
+						wait_select_labels.Add (script_c.paras [6 + i]);
 						}
                     } else
                     {
                         if (script_c.paras[i+3].Length > 1)
                         {
                             strs.Add(script_c.paras[i + 3]);
+                            wait_select_labels.Add(script_c.paras[6 + i]);
                         }
                     }
-                    wait_select_labels.Add (script_c.paras [6 + i]);
 				}
 				
 				textw.onSelects (strs.ToArray () );
