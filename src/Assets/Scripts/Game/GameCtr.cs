@@ -326,7 +326,7 @@ namespace Game
             if (stage == StageType.DEVIL_EASY || stage == StageType.DEVIL_NORMAL || stage == StageType.DEVIL_HARD)
             {
                 lib_board = new BoardDataLib();
-                lib_devil = new StageDataDevilLordLib((int)stage - 4 + 1, lib_e);
+                lib_devil = new StageDataDevilLordLib((int)stage - (int)StageType.DEVIL_EASY + 1, lib_e);
             }
             if ((int)stage >= (int)StageType.PLAIN + 2)
             {
@@ -384,7 +384,7 @@ namespace Game
                 }
                 else if (typeid == 2)
                 {
-                    player.setAbilityScorePer(lib_a.getF(ca.id, 7) + lib_a.getF(ca.id, 8) * ca.lv);
+                    player.setAbilityScorePer(lib_a.getF(ca.id, (int)AbilityDataLib.Para.DEFAULT_VALUE) + lib_a.getF(ca.id, (int)AbilityDataLib.Para.UP_VALUE) * ca.lv);
                 }
             }
 
@@ -461,7 +461,7 @@ namespace Game
 
 
             int skyboxNum = 0;
-            if ((int)stage >= 4 && (int)stage <= 6)
+            if ((int)stage >= (int)StageType.DEVIL_EASY && (int)stage <= (int)StageType.DEVIL_HARD)
             {
                 skyboxNum = 3;
             }
