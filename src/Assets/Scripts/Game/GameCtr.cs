@@ -393,7 +393,7 @@ namespace Game
             so = gameObject.AddComponent<MySound>();
 			so.init ();
 
-			string[] sousa = {
+			string[] seList = {
 			"hit",//0
 			"hitbig",//1
 			"bom1",//2
@@ -425,21 +425,21 @@ namespace Game
 			"",//28
 			""
 			};
-			for (int i = 0; i < sousa.Length; i++) {
-				sousa [i] = "sound/se/game/" + sousa [i];
+			for (int i = 0; i < seList.Length; i++) {
+				seList [i] = "sound/se/game/" + seList [i];
 			}
-			so.seLoad (sousa);
+			so.seLoad (seList);
 
-			string[] sousa2 = { 
+			string[] playerSeList = { 
 				"zan1","tuki1","magic1",
 				"zan1","tuki1","magic2",
 				"zan1","tuki1","magic3",
 				"zan1","tuki1","magic4"
 			};
 			for(int i=0; i<3; i++){
-				sousa2 [i] = "sound/se/game/player/" + sousa2 [i + (playerPrefabs - 1) * 3];
+				playerSeList [i] = "sound/se/game/player/" + playerSeList [i + (playerPrefabs - 1) * 3];
 			}
-			so.groupSeLoad (0, sousa2);
+			so.groupSeLoad (0, playerSeList);
 
             string[] bgmList = { "plain", "forest", "cave", "mao", "mao", "mao", "aoryu" };
             so.bgm ("sound/bgm/game/" + bgmList[((int)stage - 1)]);
