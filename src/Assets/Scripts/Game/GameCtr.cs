@@ -519,7 +519,7 @@ namespace Game
         	
         	//前回とおなじなら
         	if (scene == nextScene) {
-            	return;;
+            	return;
             }
             scene = nextScene;
             
@@ -1140,9 +1140,9 @@ namespace Game
                 if (targetChara is Enemy)
                 {
                     Enemy e = (Enemy)targetChara;
-                    if (((Enemy)targetChara).weakType != Weak.QUESTION)
+                    if (e.weakType != Weak.QUESTION)
                     {
-                        actionButton.buttons((int)((Enemy)targetChara).weak);
+                        actionButton.buttons((int)e.weak);
                     }
                     else if (e.isWeak(Weak.ZAN))
                     {
@@ -1685,7 +1685,7 @@ namespace Game
                     {
                         serifw.addText(ss2[i]);
                     }
-                    if(((EventChara)targetChara).isZombie() == false)
+                    if(eventChara.isZombie() == false)
                     {
                         addMerchantRandom();
                     }
@@ -1788,7 +1788,7 @@ namespace Game
                             textw.addText("Minus " + (-s) + " score!");
                         }
 
-                        if (((EventChara)targetChara).type == EventChara.Type.MERCHANT)
+                        if (eventChara.type == EventChara.Type.MERCHANT)
                         {
                             addMerchantRandom();
                         }
@@ -1807,7 +1807,7 @@ namespace Game
                 }
                 limitGauge.gameObject.SetActive(false);
 
-                if (((EventChara)targetChara).isZombie())
+                if (eventChara.isZombie())
                 {
                     endCombo();
                 }
@@ -2231,8 +2231,7 @@ namespace Game
                 if (targetChara.isZombie() == false)
                 {
                     //50%
-                    bool kakuritsu = w.kakuritu(point);
-                    if (kakuritsu)
+                    if (w.kakuritu(point))
                     {
                         if (!SaveData.english)
                         {
