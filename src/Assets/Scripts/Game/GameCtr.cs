@@ -2829,7 +2829,7 @@ namespace Game
         {
            
             //記録
-            ResultData things = gd.sd.results[(int)stage];
+            ResultData best = gd.sd.results[(int)stage];
 
             ResultData rd = new ResultData();
 
@@ -2837,8 +2837,8 @@ namespace Game
             rd.scene = scene;
             rd.name = player.getName();
             rd.sindo = player.pos;
-			if (things != null) {
-				if (rd.sindo > things.sindo) {
+			if (best != null) {
+				if (rd.sindo > best.sindo) {
 					rd.sindo_new = true;
 				}
 			} else {
@@ -2846,16 +2846,16 @@ namespace Game
 			}
             rd.maxcombo = this.combomax;
 			
-			if (things != null) {
-				if (rd.maxcombo > things.maxcombo) {
+			if (best != null) {
+				if (rd.maxcombo > best.maxcombo) {
 					rd.maxcombo_new = true;
 				}
 			} else {
 				rd.maxcombo_new = true;
 			}
             rd.maxultracombo = this.comboultramax;
-			if (things != null) {
-				if (rd.maxultracombo > things.maxultracombo) {
+			if (best != null) {
+				if (rd.maxultracombo > best.maxultracombo) {
 					rd.maxultracombo_new = true;
 				}
 			} else {
@@ -2870,8 +2870,8 @@ namespace Game
                 rd.bonus2 = (int)stage * 5000;
             }
             rd.score = score + rd.bonus1 + rd.bonus2;
-            if (things != null) {
-                if (rd.score > things.score && rd.score > 0)
+            if (best != null) {
+                if (rd.score > best.score && rd.score > 0)
                 {
                     rd.score_new = true;
 				}
@@ -2885,16 +2885,16 @@ namespace Game
             {
                 rd.time = timeBar.getTime();
                 
-				if (things != null) {
-					if (rd.time < things.time || things.time == 0) {
+				if (best != null) {
+					if (rd.time < best.time || best.time == 0) {
                         rd.time_new = true;
 					}
 				} else {
                     rd.time_new = true;
 				}
 			}
-			int[] eraNumList = {0, 5, 10, 30, 60, 150 ,250 , 500 };
-            rd.meat = eraNumList[(int)stage];
+			int[] stageMeat = {0, 5, 10, 30, 60, 150 ,250 , 500 };
+            rd.meat = stageMeat[(int)stage];
 
             if(scene == Scene.OVER)
             {
