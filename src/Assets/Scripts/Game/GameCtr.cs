@@ -3385,7 +3385,7 @@ namespace Game
                 int lastBossID = lib_devil.get(1, StageDataDevilLordLib.CommonPara.LASTBOSS);
                 int percent = lib_devil.get(1, StageDataDevilLordLib.CommonPara.GOLDSLIME_PER);
                 int goldslimeNum = lib_devil.get(1, StageDataDevilLordLib.CommonPara.GOLDSLIME_NUM);
-                int miseStone = 0;
+                int goldslimeCount = 0;
                 for (int i = 0; i < allsindo + 1; i++)
                 {
                     if (i == 0)
@@ -3411,9 +3411,9 @@ namespace Game
                         }
                         else
                         {
-                            if (miseStone < goldslimeNum && w.kakuritu(percent))
+                            if (goldslimeCount < goldslimeNum && w.kakuritu(percent))
                             {
-                                miseStone++;
+                                goldslimeCount++;
                                 setCharaID(lib_e.get(120, EnemyDataLib.Para.PREFAB_ID), 120);
                                 continue;
                             }
@@ -3431,9 +3431,9 @@ namespace Game
                     }
                 }
                 //追加
-                if (miseStone < goldslimeNum)
+                if (goldslimeCount < goldslimeNum)
                 {
-                    while (miseStone < goldslimeNum)
+                    while (goldslimeCount < goldslimeNum)
                     {
                         int r = w.random(allsindo) + 1;
                         if (map_chara[r] == (int)EVENT_PREFABSID.BOARD)
@@ -3453,7 +3453,7 @@ namespace Game
                         }
 
                         changeCharaID(r, lib_e.get(120, EnemyDataLib.Para.PREFAB_ID), 120, 0);
-                        miseStone++;
+                        goldslimeCount++;
                     }
                 }
                 
@@ -3480,9 +3480,9 @@ namespace Game
                     oaryu = true;
                 }
 
-                int kotoduMax = w.random(10) + 5;
-                int kotoduNum = 5;
-                int kotoduR = 0;
+                int percent = w.random(10) + 5;
+                int goldslimeNum = 5;
+                int goldslimeCount = 0;
                 for (int i = 0; i < allsindo + 1; i++)
                 {
                     if (i == 0)
@@ -3502,9 +3502,9 @@ namespace Game
                         }
                         else
                         {
-                            if (kotoduR < kotoduNum && w.kakuritu(kotoduMax))
+                            if (goldslimeCount < goldslimeNum && w.kakuritu(percent))
                             {
-                                kotoduR++;
+                                goldslimeCount++;
                                 setCharaID(lib_e.get(120, EnemyDataLib.Para.PREFAB_ID), 120);
                                 continue;
                             }
@@ -3522,9 +3522,9 @@ namespace Game
                     }
                 }
                 //追加
-                if (kotoduR < kotoduNum)
+                if (goldslimeCount < goldslimeNum)
                 {
-                    while (kotoduR < kotoduNum)
+                    while (goldslimeCount < goldslimeNum)
                     {
                         int r = w.random(allsindo) + 1;
                         if (map_chara[r] == (int)EVENT_PREFABSID.BOARD)
@@ -3544,7 +3544,7 @@ namespace Game
                         }
 
                         changeCharaID(r, lib_e.get(120, EnemyDataLib.Para.PREFAB_ID), 120, 0);
-                        kotoduR++;
+                        goldslimeCount++;
                     }
                 }
 
