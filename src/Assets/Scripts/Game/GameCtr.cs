@@ -3468,7 +3468,7 @@ namespace Game
 
             }else if (type == StageType.AORYU)
             {
-                StageDataAoryu sd = new StageDataAoryu(lib_e);
+                StageDataAoryu stageData = new StageDataAoryu(lib_e);
 
                 allsindo = StageDataAoryu.STAGE_LENGTH;
                 lastboss = true;
@@ -3488,14 +3488,14 @@ namespace Game
                     if (i == 0)
                     {
                         setCharaID(0);
-                        map_jimen.Add(sd.getGround(1));
+                        map_jimen.Add(stageData.getGround(1));
 
                     }
                     else
                     {
                         int sindo = i;
-                        map_jimen.Add(sd.getGround(sindo));
-                        int bossID = sd.getBossID(sindo);
+                        map_jimen.Add(stageData.getGround(sindo));
+                        int bossID = stageData.getBossID(sindo);
                         if (bossID > 0)
                         {
                             setCharaID(lib_e.get(bossID, EnemyDataLib.Para.PREFAB_ID), bossID);
@@ -3508,14 +3508,14 @@ namespace Game
                                 setCharaID(lib_e.get(120, EnemyDataLib.Para.PREFAB_ID), 120);
                                 continue;
                             }
-                            int eid = sd.getEnemyID(sindo);
+                            int eid = stageData.getEnemyID(sindo);
                             if (eid > 0)
                             {
                                 setCharaID(lib_e.get(eid, EnemyDataLib.Para.PREFAB_ID), eid);
                             }
                             else
                             {
-                                int eveid = (int)sd.getEventID(sindo);
+                                int eveid = (int)stageData.getEventID(sindo);
                                 setCharaID(eveid);
                             }
                         }
@@ -3551,10 +3551,10 @@ namespace Game
                 //ラストボス
                 setCharaID(lib_e.get(lastBossID, EnemyDataLib.Para.PREFAB_ID), lastBossID);
 
-                int[] lastbossPos = new int[sd.boss.Count];
+                int[] lastbossPos = new int[stageData.boss.Count];
                 for (int i = 0; i < lastbossPos.Length; i++)
                 {
-                    lastbossPos[i] = sd.boss[i].pos;
+                    lastbossPos[i] = stageData.boss[i].pos;
                 }
                 walkBar.init(allsindo, lastbossPos, true);
             }
@@ -3770,8 +3770,8 @@ namespace Game
             Jimen jimen = ob.GetComponent<Jimen>();
             jimen.init(pos, chara, player);
 
-            int z = 3 + w.random(3);
-            for (int i = 0; i < z; i++)
+            int subNum = 3 + w.random(3);
+            for (int i = 0; i < subNum; i++)
             {
                 Vector3 tpos = Vector3.zero;
                 while (true)
@@ -3787,12 +3787,12 @@ namespace Game
                     {
                         tpos.y = -w.random(3);
                     }
-                    int rr = 1;
+                    int sign = 1;
                     if (w.kakuritu(50))
                     {
-                        rr = -1;
+                        sign = -1;
                     }
-                    tpos.z = pos + w.random(5) * rr;
+                    tpos.z = pos + w.random(5) * sign;
                     bool alreadyPos = false;
                     for (int ii = 0; ii < makeJimenSet_pos.Count; ii++)
                     {
