@@ -2651,7 +2651,7 @@ namespace Game
 
             walkBar.setSindo(player.pos);
 
-            if ((int)stage >= 4 && (int)stage <= 6)
+            if ((int)stage >= (int)StageType.DEVIL_EASY && (int)stage <= (int)StageType.DEVIL_HARD)
             {
                 if (map_jimen[player.pos] == 3 && map_jimen[player.pos - 1] == 2)
                 {
@@ -2931,11 +2931,11 @@ namespace Game
                         gd.unlockStage_now =(StageType)((int)stage +1); 
                     }
                 }
-                if(gd.sd.stageUnlock[7] == false)
+                if(gd.sd.stageUnlock[(int)StageType.AORYU] == false)
                 {
                     if(gd.isSecretStageUnlock() == true)
                     {
-                        gd.sd.stageUnlock[7] = true;
+                        gd.sd.stageUnlock[(int)StageType.AORYU] = true;
                         gd.unlockStage_now = StageType.AORYU;
                     }
                 }
@@ -3361,12 +3361,12 @@ namespace Game
                         }
                         else if (w.kakuritu(50))
                         {
-                            setCharaID(500);
+                            setCharaID((int)EVENT_PREFABSID.BOX);
 
                         }
                         else
                         {
-                            setCharaID(504);
+                            setCharaID((int)EVENT_PREFABSID.MERCHANT);
                         }
                     }
                 }
