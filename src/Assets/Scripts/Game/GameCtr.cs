@@ -3049,13 +3049,13 @@ namespace Game
             if (score == true)
             {
                 entry_cgi[0] = new SimpleRanking();
-                entry_cgi[0].init(gd, gd.sd.rankData, (Canvas)null);
+                entry_cgi[0].init(gd, gd.sd.rankData, null);
                 entry_cgi[0].rankingScoreAdd(getRankingIndex(stage, Home.RankingIcon.Type.NORMAL, Home.RankingWindowLine.ScoreType.SCORE), result);
             }
             if (time == true)
             {
                 entry_cgi[1] = new SimpleRanking();
-                entry_cgi[1].init(gd, gd.sd.rankData, (Canvas)null);
+                entry_cgi[1].init(gd, gd.sd.rankData, null);
                 entry_cgi[1].rankingScoreAdd(getRankingIndex(stage, Home.RankingIcon.Type.NORMAL, Home.RankingWindowLine.ScoreType.TIME), result);
             }
             entryscore_on = true;
@@ -3727,7 +3727,7 @@ namespace Game
         //charaを生成
         private CharacterCtr makeChara(int prefabID)
         {
-			GameObject obj = (GameObject)Instantiate(getChara(prefabID));
+			GameObject obj = Instantiate(getChara(prefabID));
 			charaNumber++;
             obj.name = "chara" + charaNumber;
             return obj.GetComponent<CharacterCtr>();
