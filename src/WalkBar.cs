@@ -42,7 +42,7 @@ namespace Game
 
 			if (bossSindo != null) {
 				for (int i = 0; i < bossSindo.Length; i++) {
-					GameObject g = (GameObject)Instantiate (ob_boss_base);
+					GameObject g = Instantiate (ob_boss_base);
 					g.transform.SetParent (ob_boss_base.transform.parent);
 					g.transform.localScale = Vector3.one;
 					

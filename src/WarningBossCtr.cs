@@ -25,7 +25,7 @@ namespace Game{
 		}
 		
 		void make (GameObject baseOb , Vector3 startPos){
-			GameObject g = (GameObject)Instantiate(baseOb);
+			GameObject g = Instantiate(baseOb);
 			
 			g.transform.SetParent(baseOb.transform.parent);
 			g.transform.localScale = Vector3.one;

@@ -50,7 +50,7 @@ namespace Game{
 		}
 		
 		void make (){
-			GameObject g = (GameObject)Instantiate(warningLastBoss_base);
+			GameObject g = Instantiate(warningLastBoss_base);
 			
 			g.transform.SetParent(warningLastBoss_base.transform.parent);
 			g.transform.localScale = Vector3.one;

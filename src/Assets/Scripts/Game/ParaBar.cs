@@ -64,7 +64,7 @@ public class ParaBar : MonoBehaviour {
 	}
 
 	public void ef_recover(int recover) {
-		GameObject g = (GameObject)Instantiate(text_recover_base.gameObject);
+		GameObject g = Instantiate(text_recover_base.gameObject);
 		g.transform.SetParent(text_recover_base.transform.parent);
 		g.transform.localScale = Vector3.one;
 		g.GetComponent<Text>().text = "+" + recover;
