@@ -284,10 +284,10 @@ public class GameData : MonoBehaviour {
 	public void makeWindowOK(string title , string coment , string titleEn , string comentEn , MyWork.ClickMethod method){
 		GameObject go = (GameObject)Instantiate(w.loadR("Prefabs/My/MyWindow"));
 		
-		GameObject Ob4 = GameObject.Find ("BannerCanvas");
-		UICanvasSetCamera.only (Ob4.GetComponent<Canvas> ());
+		GameObject bannerCanvas = GameObject.Find ("BannerCanvas");
+		UICanvasSetCamera.only (bannerCanvas.GetComponent<Canvas> ());
 
-		go.transform.parent = Ob4.transform;
+		go.transform.parent = bannerCanvas.transform;
 		go.transform.localPosition = Vector3.zero;
 		go.transform.localScale = Vector3.one;
 
