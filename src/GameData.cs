@@ -229,9 +229,7 @@ public class GameData : MonoBehaviour {
 			if(LOAD_USERSAVE){
 				string datastr_ = w.loadText("usersave/usersave.dat");
 				datastr_ = w.trimSuper(datastr_);
-				SaveData sd_ = Json.JsonMapper.ToObject<SaveData>(datastr_);
-				
-				sd = sd_;
+				sd = Json.JsonMapper.ToObject<SaveData>(datastr_);
 			}
 			return;
 		}
