@@ -32,12 +32,12 @@ public class Enemy : CharacterCtr {
 		return weak;
 	}
 
-	public bool isWeak(GameCtr.Weak w){
+	public bool isWeak(GameCtr.Weak attack){
 		checkWeak();
 		if (weakType == GameCtr.Weak.NONE) {
 			return true;
 		}
-		return w == weak;
+		return attack == weak;
 	}
 
 	private void checkWeak(){
