@@ -529,16 +529,16 @@ namespace Home{
 			}
 			
 			//エラーが無くゲットしたランキングが一個もない場合はあきらめる。
-			bool hasRank = true;
+			bool noRank = true;
 			if(errorOK){
 				for(int i=0 ; i<netResult.Length ; i++){
 					if(netResult[i].rank > 0){
-						hasRank = false;
+						noRank = false;
 						break;
 					}
 				}
 
-				if(hasRank){
+				if(noRank){
 					errorOK = false;
 				}
 			}
@@ -552,7 +552,7 @@ namespace Home{
 						Home.makeInfo("You can not get Ranking reward because network error!"
 						              ,null,null,null,canvas,gd);
 					}
-				}else if(hasRank){
+				}else if(noRank){
 					if(SaveData.english == false){
 						Home.makeInfo("まだランキング未参加のため順位報酬を獲得できませんでした！"
 						              ,null,null,null,canvas,gd);
