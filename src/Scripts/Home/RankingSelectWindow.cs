@@ -278,8 +278,7 @@ namespace Home{
 						netResult[net_stage_index].entryNum = d.entryNum;
 
 					}else{
-						SimpleRankingData.RankingData d = gd.sd.rankData.rankData[net_stage_index];
-						d.error = true;
+						gd.sd.rankData.rankData[net_stage_index].error = true;
 					}
 
 					net_stage_next(net_stage_index%2==0, net_stage_index%2==1);
@@ -381,8 +380,7 @@ namespace Home{
 					net_total_rank[0] = d.rank;
 
 				}else{
-					SimpleRankingData.RankingData d = gd.sd.rankData.rankData[net_totalscore_index];
-					d.error = true;
+					gd.sd.rankData.rankData[net_totalscore_index].error = true;
 				}
 				
 				net_s++;
@@ -445,8 +443,7 @@ namespace Home{
 					net_total_rank[1] = d.rank;
 
 				}else{
-					SimpleRankingData.RankingData d = gd.sd.rankData.rankData[net_totaltime_index];
-					d.error = true;
+					gd.sd.rankData.rankData[net_totaltime_index].error = true;
 				}
 				
 				net_s++;
@@ -507,8 +504,7 @@ namespace Home{
 					d.error = false;
 					
 				}else{
-					SimpleRankingData.RankingData d = gd.sd.rankData.rankData[net_total_index];
-					d.error = true;
+					gd.sd.rankData.rankData[net_total_index].error = true;
 				}
 				
 				net_s++;

@@ -347,8 +347,7 @@ namespace Home
 				}
 				else
 				{
-					SimpleRankingData.RankingData rdata = gd.sd.rankData.rankData[rankingIndex];
-					rdata.error = true;
+					gd.sd.rankData.rankData[rankingIndex].error = true;
 				}
 				changeScene(Scene.SENDINIT2);
 			}
@@ -386,8 +385,7 @@ namespace Home
 				}
 				else
 				{
-					SimpleRankingData.RankingData rdata = gd.sd.rankData.rankData[rankingIndex];
-					rdata.error = true;
+					gd.sd.rankData.rankData[rankingIndex].error = true;
 				}
 				changeScene(Scene.SET);
 			}
