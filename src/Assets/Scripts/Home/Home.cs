@@ -473,8 +473,8 @@ namespace Home{
 					if(story_select == 11){
 						story_11read = true;
 					}
-					int[] a = new int[]{30,30,30,40,50,55,60,60,100,120,150};
-					int n = a[story_select-1];
+					int[] storyMeat = new int[]{30,30,30,40,50,55,60,60,100,120,150};
+					int n = storyMeat[story_select-1];
 					gd.addMeat(n);
 					if(!SaveData.english){
 						story_info = makeInfo("肉x"+n+"入手！",canvas,gd);
@@ -650,14 +650,14 @@ namespace Home{
 		public void button_ranking(){
 			if(scene != Scene.WAIT){return;}
 			gd.seOK();
-			bool b = true;
-			if(GameData.NETOFF){b = false;}
+			bool netOk = true;
+			if(GameData.NETOFF){netOk = false;}
 			if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer){
-				if(!w.isNet()){b = false;}
+				if(!w.isNet()){netOk = false;}
 			}else{
-				if(!w.isNetPC()){b = false;}
+				if(!w.isNetPC()){netOk = false;}
 			}
-			if(!b){
+			if(!netOk){
 
 				if(!SaveData.english){
 					makeInfo("ネット接続がないので利用できません！",canvas,gd);
