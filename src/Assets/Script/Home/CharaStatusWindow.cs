@@ -187,7 +187,7 @@ public void button_limit(){
 	float max_add = lib_p.getF(c.ID,Game.PlayerCharacterDataLib.Para.LIMIT_MAX_ADD);
 	float max = max_add + lib_p.getF(c.ID,Game.PlayerCharacterDataLib.Para.LIMIT);
 	if(c.limit<max){
-		meat = (int)(100+300f*((float)(c.limit+0.01f)/max));
+		meat = (int)(100+300f*((c.limit+0.01f)/max));
 		if(!SaveData.english)
 			info = Home.makeInfo("肉を使うと速度時間を0.01上げることができます。(最大"+max+")","肉x"+meat,null,null,canvas,gd);
 		else

@@ -32,14 +32,14 @@ public class GOEffectVibration : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(onX) {
-			Vector3 v = new Vector3(basePos.x + (float)range * (float)trans.localScale.x * dirX, trans.position.y, trans.position.z);
-			trans.position = Vector3.MoveTowards(trans.position, v, (float)speed * Time.deltaTime * (float)trans.localScale.x);
-			if(Vector3.Distance(trans.position, v) <= (float)range/10f * (float)trans.localScale.x ) dirX *= -1;
+			Vector3 v = new Vector3(basePos.x + range * trans.localScale.x * dirX, trans.position.y, trans.position.z);
+			trans.position = Vector3.MoveTowards(trans.position, v, speed * Time.deltaTime * trans.localScale.x);
+			if(Vector3.Distance(trans.position, v) <= range/10f * trans.localScale.x ) dirX *= -1;
 		}
 		if(onY) {
-			Vector3 v = new Vector3(trans.position.x, basePos.y + (float)range * (float)trans.localScale.y * dirY, trans.position.z);
-			trans.position = Vector3.MoveTowards(trans.position, v, (float)speed * Time.deltaTime * (float)trans.localScale.y);
-			if(Vector3.Distance(trans.position, v) <= (float)range/10f * (float)trans.localScale.y ) dirY *= -1;
+			Vector3 v = new Vector3(trans.position.x, basePos.y + range * trans.localScale.y * dirY, trans.position.z);
+			trans.position = Vector3.MoveTowards(trans.position, v, speed * Time.deltaTime * trans.localScale.y);
+			if(Vector3.Distance(trans.position, v) <= range/10f * trans.localScale.y ) dirY *= -1;
 		}
 		
 		timeC += Time.deltaTime;
