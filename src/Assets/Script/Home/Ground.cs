@@ -88,10 +88,10 @@ void swipeLoop(){
 		swipe_x = x;
 		//動かして表示する
 		if(swipe_scrollW!=0){
-			int temp = 50;
-			if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)	temp = 7;
+			int speed = 50;
+			if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)	speed = 7;
 
-			tra.Rotate(new Vector3(0,(-swipe_scrollW)*temp*Time.deltaTime,0));
+			tra.Rotate(new Vector3(0,(-swipe_scrollW)*speed*Time.deltaTime,0));
 			swipe_autoOnce = true;
 		}
 	}else{

@@ -25,14 +25,14 @@ public class GOEffectScrollOut : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        int x = 1;
-        if(!right) x = -1;
+        int dir = 1;
+        if(!right) dir = -1;
         
-        float setl = speed * Time.deltaTime;
+        float move = speed * Time.deltaTime;
         
-		scrollcount += setl;
+		scrollcount += move;
         if(scrollcount >= scrollWidth) Destroy(gameObject);
         
-		tra.Translate(setl * x, 0f, 0f);
+		tra.Translate(move * dir, 0f, 0f);
 	}
 }
