@@ -113,14 +113,12 @@ public void init(GameData gd,MyWork w,Game.AbilityDataLib lib,Game.PlayerCharact
 		if(!SaveData.english)	text_use.text = "このｷｬﾗを使用中";
 		else	text_use.text = "Using this character";
 		ef_use.enabled=true;
-		Color color = new Color(141f/255f,193f/255f,1f,178f/255f);
-		img_use.color = color;
+		img_use.color = new Color(141f/255f,193f/255f,1f,178f/255f);
 	}else{
 		if(!SaveData.english)	text_use.text = "このｷｬﾗを使う";
 		else	text_use.text = "Use this character";
 		ef_use.enabled=false;
-		Color color = new Color(1f,1f,1f,178f/255f);
-		img_use.color = color;
+		img_use.color = new Color(1f,1f,1f,178f/255f);
 	}
 }
 

@@ -52,9 +52,7 @@ public class StoryIcon : MonoBehaviour {
 		}
 		
 		{//閲覧フラグの有無を表示
-			bool a = false;
-			a = gd.sd.storyRead[id];
-			if(a) {
+			if(gd.sd.storyRead[id]) {
 				ob_new.SetActive(false);
 			}else {
 				ob_new.SetActive(true);

@@ -44,8 +44,7 @@ public class StoryWindowCtr : MonoBehaviour {
 			storyObject.transform.SetParent(transform.parent);
 			storyObject.transform.localScale = Vector3.one;
 			storyObject.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
-			Story.Story sp = storyObject.GetComponent<Story.Story>();
-			sp.init(x);
+			storyObject.GetComponent<Story.Story>().init(x);
 			storyObject.SetActive(true);
 			Home.setStoryOb(storyObject);
 			Home.setStorySelect(x);
