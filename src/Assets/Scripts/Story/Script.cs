@@ -10,11 +10,10 @@ namespace Story{
 		public Script(string path){
 			MyWork w=new MyWork ();
 
-			string a = w.loadRText (path);
-            string[] aa = a.Split(';');
+			string[] lines = w.loadRText (path).Split(';');
 
-            for (int i=0;i<aa.Length;i++){
-				list.Add(new CommandData(aa[i]));
+            for (int i=0;i<lines.Length;i++){
+				list.Add(new CommandData(lines[i]));
 			}
 		}
 		public CommandData getCom(){ 
