@@ -120,8 +120,7 @@ namespace Story{
 				return ;
 			}
 
-			string comType = script_c.com;
-			switch(comType){
+			switch(script_c.com){
 			case "mes":
 				if(skip ){
 					textw.keywaitOff();
@@ -291,7 +290,7 @@ namespace Story{
 
 		#region ストーリー内容
 		void makeFace(string id,string ctrID,Face.Pos startPos){
-			GameObject face_go = Instantiate (face_base.gameObject) as GameObject ;
+			GameObject face_go = Instantiate (face_base.gameObject);
 			Face f = face_go.GetComponent <Face >();
 			face_go.transform.SetParent (face_base.transform.parent );
 			face_go.transform.position = face_base.transform.position;
