@@ -97,15 +97,15 @@ public class MyWork : MonoBehaviour {
 
 	//前後の空白、BOM、NULを取る
 	public string trimSuper(string s){
-		int a = 0;
-		int b = s.Length;
-		while (a < b && isTrimChar (s [a])) {
-			a++;
+		int start = 0;
+		int end = s.Length;
+		while (start < end && isTrimChar (s [start])) {
+			start++;
 		}
-		while (b > a && isTrimChar (s [b - 1])) {
-			b--;
+		while (end > start && isTrimChar (s [end - 1])) {
+			end--;
 		}
-		return s.Substring (a, b - a);
+		return s.Substring (start, end - start);
 	}
 
 	bool isTrimChar(char c){
