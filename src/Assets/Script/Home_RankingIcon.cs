@@ -113,7 +113,7 @@ namespace Home
 			button_score.interactable = true;
 			
 		}
-		public void setRankTotalScore(int rank,float time)
+		public void setRankTotalTime(int rank,float time)
 		{
 
 			button_score.interactable = true;

@@ -708,7 +708,7 @@ namespace Home{
 					}else{
 						if(d.error==false && d.score>0 && d.rank>0){
 							//ここで記録する。
-							rIcons[i].setRankTotalScore(d.rank, d.score/100f);
+							rIcons[i].setRankTotalTime(d.rank, d.score/100f);
 						}
 					}
 
