@@ -740,7 +740,7 @@ namespace Game
                 if (isWaitEnd())
                 {
                     string[] bgmList = { "firedragon", "mao", "mao", "mao3" , "aoryu" };
-                    so.bgm("sound/bgm/game/lastboss_" + bgmList[(int)stage-3]);
+                    so.bgm("sound/bgm/game/lastboss_" + bgmList[(int)stage-(int)StageType.CAVE]);
                     changeScene(Scene.APPEAR);
                 }
             }
@@ -860,11 +860,11 @@ namespace Game
                                 }
                                 else if(fairyID == 1)
                                 {
-                                    int score = 3000 + 500 * ((int)stage - 4);
+                                    int score = 3000 + 500 * ((int)stage - (int)StageType.DEVIL_EASY);
                                     actionButton.setButtonValue(now, fairyID, ActionButton.ButtonValueType.VALUE, score, 0, "スコア", ActionButton.Icon.SCORE);
                                 }else if(fairyID == 2)
                                 {
-                                    float per = 1 + (0.5f * ((int)stage - 4));
+                                    float per = 1 + (0.5f * ((int)stage - (int)StageType.DEVIL_EASY));
                                     actionButton.setButtonValue(now, fairyID, ActionButton.ButtonValueType.FLOAT, 0, per, "ｽｺｱ倍率", ActionButton.Icon.SCORE);
                                 }
                                 now++;
@@ -4397,7 +4397,7 @@ namespace Game
                 }
                 else if (e.goldslime == true)
                 {
-                    result = 5000 + ((int)stage - 4) * 1000;
+                    result = 5000 + ((int)stage - (int)StageType.DEVIL_EASY) * 1000;
                 }
                 else if (e.mimic == true)
                 {

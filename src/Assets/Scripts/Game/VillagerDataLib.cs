@@ -42,7 +42,7 @@ public class VillagerDataLib : MyDataLib {
 	public int[] getIDRandom(GameCtr.StageType stage, int[] stageClearNum, bool[] stageUnlock, EventChara.VillagerType type) {
 		List<int> ids = new List<int> ();
 		foreach (int id in QUESTS [(int)type]) {
-			if (get (id, Para.UPMAX) <= (int)stage - 3) {
+			if (get (id, Para.UPMAX) <= (int)stage - (int)GameCtr.StageType.CAVE) {
 				ids.Add (id);
 			}
 		}
