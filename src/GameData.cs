@@ -219,7 +219,7 @@ public class GameData : MonoBehaviour {
 
 		saveNow = true;
 
-		w.savePrefAngo (savePath , Json.JsonMapper.ToJson(sd));
+		w.savePrefAngo (savePath , LitJson.JsonMapper.ToJson(sd));
 
 		saveNow = false;
 	}
@@ -229,14 +229,14 @@ public class GameData : MonoBehaviour {
 			if(LOAD_USERSAVE){
 				string datastr_ = w.loadText("usersave/usersave.dat");
 				datastr_ = w.trimSuper(datastr_);
-				sd = Json.JsonMapper.ToObject<SaveData>(datastr_);
+				sd = LitJson.JsonMapper.ToObject<SaveData>(datastr_);
 			}
 			return;
 		}
 
 		SaveData c;
 		if (w.isSaveData (savePath)) {
-			c = Json.JsonMapper.ToObject<SaveData> (w.trimSuper(w.loadPrefAngo (savePath)));
+			c = LitJson.JsonMapper.ToObject<SaveData> (w.trimSuper(w.loadPrefAngo (savePath)));
 		} else {
 			save();
 			return;

@@ -243,7 +243,7 @@ public class HomeTests
 		h.command("call GameData GameData.passwordShop 1002");
 		Assert.Equal(1, Play.gd.sd.medal);
 		Assert.Equal(15, Play.gd.sd.gp);
-		Assert.Equal(Json.JsonMapper.ToJson(Play.gd.sd), Play.gd.getSaveDataStr());
+		Assert.Equal(LitJson.JsonMapper.ToJson(Play.gd.sd), Play.gd.getSaveDataStr());
 
 		GameObject home = Host.find("Home");
 		Play.gd.passwordShopEnd(home);

@@ -18,12 +18,12 @@ public class StartTests
 		Assert.Equal("剣士", Play.gd.sd.chara[0].name);
 		h.command("set GameData GameData.sd.meat 250");
 		h.command("call GameData GameData.save");
-		string saved = Json.JsonMapper.ToJson(Play.gd.sd);
+		string saved = LitJson.JsonMapper.ToJson(Play.gd.sd);
 		Assert.DoesNotContain("meat", File.ReadAllText(Path.Combine(folder, "PlayerPrefs.json")));
 
 		h = Play.start(folder);
 		h.wait(5);
-		Assert.Equal(saved, Json.JsonMapper.ToJson(Play.gd.sd));
+		Assert.Equal(saved, LitJson.JsonMapper.ToJson(Play.gd.sd));
 		Assert.Contains("x250", Host.texts().Values);
 		Assert.Empty(EngineHost.exceptions);
 	}
@@ -58,7 +58,7 @@ public class StartTests
 		sd.chara[1].ability[1] = new CharacterBase.Ability { id = 4, lv = 2 };
 		sd.rankData.rankData[5].rank = 7;
 
-		SaveData back = Json.JsonMapper.ToObject<SaveData>(Json.JsonMapper.ToJson(sd));
+		SaveData back = LitJson.JsonMapper.ToObject<SaveData>(LitJson.JsonMapper.ToJson(sd));
 
 		Assert.Equal(sd.sleepMeatLastTime, back.sleepMeatLastTime);
 		Assert.Equal(0.25f, back.volumeBgm);

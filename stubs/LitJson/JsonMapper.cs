@@ -1,5 +1,5 @@
 // Stand-in for LitJson's JsonMapper: ToJson(object) and ToObject<T>(string), handed on to
-// Newtonsoft.Json. Not static, so that the game's Json.JsonMapper can derive from it.
+// Newtonsoft.Json.
 using Newtonsoft.Json;
 
 namespace LitJson

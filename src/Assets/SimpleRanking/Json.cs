@@ -3,9 +3,6 @@ using SimpleJSON;
 //サーバーの返事(JSON)を読む
 public class Json
 {
-	//セーブデータの読み書き
-	public class JsonMapper : LitJson.JsonMapper {}
-
 	JSONNode node;
 
 	public Json(string text){
